@@ -1,0 +1,15 @@
+using com.obrovan.dweb.Contracts.Rpc.Methods.Devices;
+using com.obrovan.dweb.services.devices;
+using com.obrovan.dweb.util;
+
+namespace com.obrovan.dweb.Rpc.Methods.Device
+{
+    internal class GetStringProperty : BaseDeviceGetMethod
+    {
+        public GetStringProperty(HostName hostName, DeviceAddress deviceAddress, short objectId, sbyte instanceNr,
+            sbyte propertyNumber)
+            : base(hostName, deviceAddress, objectId, instanceNr, propertyNumber)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.obrovan.dweb.Rpc.Objects
+{
+    public class AlarmId
+    {
+    }
+}

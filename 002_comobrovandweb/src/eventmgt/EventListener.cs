@@ -1,0 +1,9 @@
+using com.obrovan.dweb.io;
+
+namespace com.obrovan.dweb.eventmgt
+{
+    public interface EventListener
+    {
+        void notify(AbstractServerDataEvent evt);
+    }
+}

@@ -1,0 +1,4 @@
+namespace com.obrovan.dweb.interfacing
+{
+    public delegate void DiscoveredDelegate(bool found);
+}

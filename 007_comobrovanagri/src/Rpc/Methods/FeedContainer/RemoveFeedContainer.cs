@@ -1,0 +1,10 @@
+namespace com.obrovan.agri.Rpc.Methods.FeedContainer
+{
+	internal class RemoveFeedContainer : GetFeedContainer
+	{
+		public RemoveFeedContainer(int containerId)
+			: base(containerId)
+		{
+		}
+	}
+}

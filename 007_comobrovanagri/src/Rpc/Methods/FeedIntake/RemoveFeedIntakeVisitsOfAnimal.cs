@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using com.obrovan.agri.Contracts.Rpc.Methods.FeedIntake;
+using com.obrovan.dweb.Rpc.Methods;
+
+namespace com.obrovan.agri.Rpc.Methods.FeedIntake
+{
+	internal class RemoveFeedIntakeVisitsOfAnimal : BaseFeedIntakeRpcMethod
+	{
+		private readonly int _animalId;
+		private readonly DateTime _dataBefore;
+
+		public RemoveFeedIntakeVisitsOfAnimal(int animalId, DateTime dataBefore)
+		{
+			_animalId = animalId;
+			_dataBefore = dataBefore;
+		}
+
+		protected override List<object> Arguments()
+		{
+			return new List<object> { _animalId, _dataBefore };
+		}
+	}
+}

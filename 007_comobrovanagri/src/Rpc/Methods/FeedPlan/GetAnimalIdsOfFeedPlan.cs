@@ -1,0 +1,10 @@
+namespace com.obrovan.agri.Rpc.Methods.FeedPlan
+{
+	internal class GetAnimalIdsOfFeedPlan : GetFeedPlan
+	{
+		public GetAnimalIdsOfFeedPlan(int feedPlanId)
+			: base(feedPlanId)
+		{
+		}
+	}
+}

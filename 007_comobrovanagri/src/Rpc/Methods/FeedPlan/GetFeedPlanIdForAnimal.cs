@@ -1,0 +1,10 @@
+namespace com.obrovan.agri.Rpc.Methods.FeedPlan
+{
+	internal class GetFeedPlanIdForAnimal : GetFeedPlanForAnimal
+	{
+		public GetFeedPlanIdForAnimal(int animalId)
+			: base(animalId)
+		{
+		}
+	}
+}

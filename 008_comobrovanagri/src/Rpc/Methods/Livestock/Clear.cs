@@ -1,0 +1,8 @@
+using com.obrovan.agri.Contracts.Rpc.Methods.Livestock;
+
+namespace com.obrovan.agri.Rpc.Methods.Livestock
+{
+    internal class Clear : BaseLivestockRpcMethod
+    {
+    }
+}

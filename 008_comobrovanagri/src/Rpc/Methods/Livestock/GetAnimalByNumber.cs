@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using com.obrovan.agri.Contracts.Rpc.Methods.Livestock;
+
+namespace com.obrovan.agri.Rpc.Methods.Livestock
+{
+    internal class GetAnimalByNumber : BaseLivestockRpcMethod
+    {
+        readonly int _number;
+        readonly int _findBy;
+        public GetAnimalByNumber(int number, int findBy)
+        {
+            _number = number;
+            _findBy = findBy;
+        }
+        protected override List<object> Arguments()
+        {
+            return new List<object> { _number, _findBy };
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.obrovan.agri.Rpc.Methods.Livestock
+{
+    internal class RemoveAnimal : GetAnimal
+    {
+        public RemoveAnimal(int animalId) : base(animalId)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.obrovan.agri.Rpc.Methods.Livestock
+{
+    internal class RemoveGroup : GetGroup
+    {
+        public RemoveGroup(int groupId) : base(groupId)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.obrovan.agri.Rpc.Methods.Livestock
+{
+    internal class SetUnknownAnimalsGroupId : GetGroup
+    {
+        public SetUnknownAnimalsGroupId(int groupId) : base(groupId)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.obrovan.agri.services.livestock {
+	public enum Sex {
+		Unknown,
+		Male,
+		Female
+	}
+}

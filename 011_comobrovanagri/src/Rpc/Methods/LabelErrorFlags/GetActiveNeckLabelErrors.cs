@@ -1,0 +1,8 @@
+namespace com.obrovan.agri.Rpc.Methods.LabelErrorFlags
+{
+    using Contracts.Rpc.Methods.LabelErrorFlags;
+
+    internal class GetActiveNeckLabelErrors : BaseLabelErrorFlagsRpcMethod
+    {
+    }
+}

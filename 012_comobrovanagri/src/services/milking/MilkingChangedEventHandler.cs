@@ -1,0 +1,4 @@
+namespace com.obrovan.agri.services.milking
+{
+    public delegate void MilkingChangedEventHandler(object sender, MilkingChangedEventArgs pe);
+}

@@ -1,0 +1,50 @@
+using com.obrovan.agri.services.livestock;
+using com.obrovan.agri.services.license;
+using com.obrovan.agri.services.calendar.service;
+using com.obrovan.agri.services.milking;
+using com.obrovan.agri.services.feed;
+using com.obrovan.agri.services.attention;
+using com.obrovan.agri.feeding.animalfeedsettings;
+using com.obrovan.agri.feeding.plan;
+using com.obrovan.agri.services.routing;
+using com.obrovan.dweb.interfacing;
+
+namespace TaurusLib
+{
+    public interface IServiceManager : System.IDisposable
+    {
+        #region Properties
+
+        /// <summary>The DWebChannel</summary>
+        DWebChannel DWebChannel { set; get; }
+
+        /// <summary>The LivestockService</summary>
+        ILivestockService LivestockService { get; }
+
+        /// <summary>The LicenseService.</summary>
+        ILicenseService LicenseService { get; }
+
+        /// <summary>The CalendarService</summary>
+        ICalendarService CalendarService { get; }
+
+        /// <summary>The MilkingService</summary>
+        IMilkingService MilkingService { get; }
+
+        /// <summary>The FeedService</summary>
+        IFeedService FeedService { get; }
+
+        /// <summary>The Attention Service</summary>
+        IAttentionService AttentionService { get; }
+
+        /// <summary>The AnimalFeedSettingsService</summary>
+        IAnimalFeedSettingsService AnimalFeedSettingsService { get; }
+
+        /// <summary>The FeedPlanService</summary>
+        IFeedPlanService FeedPlanService { get; }
+
+        /// <summary>The LocationService</summary>
+        ILocationService LocationService { get; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaurusLib
+{
+    public interface ITaurusState
+    {
+        void SetState(State state);
+        void InitializeProcessCounter(int maxValue);
+        void SetProgress(int position);
+    }
+}

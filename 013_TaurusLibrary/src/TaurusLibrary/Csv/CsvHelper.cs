@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using com.obrovan.agri.identifier;
+
+namespace TaurusLibrary.Csv
+{
+    public static class CsvHelper
+    {
+        public static int? GetInt(string[] row, int index)
+        {
+            string s = GetString(row, index);
+            if (s == null)
+                return null;
+            int result;
+            return int.TryParse(s, out result) ? (int?)result : null;
+        }
+
+        public static float GetFloat(string[] row, int index)
+        {
+            string s = GetString(row, index);
+            return s == null ? -1 : Convert.ToSingle(s);
+        }
+
+        public static Responder GetResponder(string[] row, int index)
+        {
+            string s = GetString(row, index);
+            if (s == null)
+                return null;
+            try
+            {
+                Responder responder = new Responder(s);
+                return responder;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, "Could not get responder from `{0}'", s);
+                return null;
+            }
+        }
+
+        public static DateTime? GetDate(string[] row, int index)
+        {
+            string s = GetString(row, index);
+            if (s == null || Convert.ToInt32(s) == 0)
+                return null;
+            int year = Convert.ToInt32(s.Substring(0, 4));
+            int month = Convert.ToInt32(s.Substring(4, 2));
+            int day = Convert.ToInt32(s.Substring(6, 2));
+            if (year == 0 || month == 0 || day == 0)
+            {
+                Logger.Error("Could not get date from `{0}'", s);
+                return null;
+            }
+            return new DateTime(year, month, day);
+        }
+
+        public static string GetString(string[] row, int index)
+        {
+            if (index < 0 || index >= row.Length)
+            {
+                Logger.Error("Index {0} is out of bounds in [{1}]", index, string.Join(", ", row));
+                return null;
+            }
+            string s = row[index].Trim();
+            if (string.IsNullOrEmpty(s))
+                return null;
+            if (s.StartsWith("?") || s.EndsWith("?"))
+            {
+                Logger.Error("Invalid string `{0}'", s);
+                return null;
+            }
+            return s;
+        }
+
+        public static bool Contains(string[] row, int index)
+        {
+            return index >= 0 && index < row.Length;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using com.obrovan.agri.Contracts.Rpc.Methods.License;
+
+namespace com.obrovan.agri.Rpc.Methods.License
+{
+    internal class GetAuthorizationCode : BaseLicenseRpcMethod
+    {
+        public GetAuthorizationCode()
+        {
+        }
+    }
+}

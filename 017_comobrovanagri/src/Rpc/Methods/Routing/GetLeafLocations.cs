@@ -1,0 +1,11 @@
+using com.obrovan.agri.Contracts.Rpc.Methods.Routing;
+
+namespace com.obrovan.agri.Rpc.Methods.Routing
+{
+    internal class GetLeafLocations : BaseRoutingRpcMethod
+    {
+        public GetLeafLocations()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.obrovan.agri.util
+{
+    public enum SpecialID
+    {
+        UNDEFINED = -1,
+    }
+}
