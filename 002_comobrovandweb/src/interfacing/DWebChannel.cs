@@ -237,7 +237,7 @@ namespace com.obrovan.dweb.interfacing
             if (versionParts.Length >= 2)
             {
                 m_version = (versionParts[0] * 100) + versionParts[1];
-                m_build = versionParts[3];
+                m_build = versionParts.Length > 3 ? versionParts[3] : 0;
             }
         }
     }

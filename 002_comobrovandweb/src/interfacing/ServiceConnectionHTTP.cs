@@ -101,7 +101,8 @@ namespace com.obrovan.dweb.interfacing
             }
             catch (Exception e)
             {
-                throw new ConnectionException (string.Format("Cannot execute remote call: {0}", call), e);
+                throw new ConnectionException ((e as ConnectionException)?.ErrorCode ?? ConnectionErrorCodes.NoError,
+                    string.Format("Cannot execute remote call: {0}", call), e);
             }
         }
 

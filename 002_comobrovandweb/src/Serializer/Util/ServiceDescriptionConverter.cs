@@ -41,7 +41,7 @@ namespace com.obrovan.dweb.Serializer.Util
             var result = new ServiceDescription {serviceKey = data[ServiceKey].ToObject<ServiceKey>()};
             result.category = data[Category].ToObject<string>();
             result.type = data[JType].ToObject<string>();
-            result.stringAttributes = data[Attributes].ToObject<bool>()
+            result.attributes = data[Attributes].ToObject<bool>()
                 ? new[] {data[AttrHost].ToObject<string>(), data[AttrService].ToObject<string>()}
                 : null;
             return result;

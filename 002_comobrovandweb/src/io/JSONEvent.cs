@@ -1,0 +1,6 @@
+namespace com.obrovan.dweb.io
+{
+    public interface JSONEvent
+    {
+    }
+}
