@@ -1,7 +1,6 @@
 using com.obrovan.agri.Serializer.AnimalList;
 
 using com.obrovan.dweb.io;
-using com.obrovan.dweb.org.json;
 
 using Newtonsoft.Json;
 

@@ -6,7 +6,6 @@ using com.obrovan.dweb.interfacing;
 using com.obrovan.dweb.io;
 using com.obrovan.dweb.services;
 using com.obrovan.dweb.util;
-using com.obrovan.agri.enums;
 using com.obrovan.agri.identifier;
 using com.obrovan.agri.common.events;
 

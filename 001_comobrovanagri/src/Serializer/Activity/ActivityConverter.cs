@@ -1,6 +1,5 @@
 using System;
 using com.obrovan.agri.activity;
-using com.obrovan.agri.Contracts.Activity;
 using com.obrovan.dweb.Contracts.Serializer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,6 +1,4 @@
 using com.obrovan.agri.activity;
-using com.obrovan.agri.Contracts.Serializer.Activity;
-using com.obrovan.agri.Rpc.Utility;
 using com.obrovan.dweb.Contracts.Serializer;
 using com.obrovan.dweb.interfacing;
 using Newtonsoft.Json;

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using com.obrovan.agri.Contracts.Services.Activity;
 using com.obrovan.agri.identifier;
 using com.obrovan.agri.Serializer.Services.Activity;
 using com.obrovan.dweb.eventmgt;
 using com.obrovan.dweb.io;
-using com.obrovan.dweb.Serialization;
 using com.obrovan.dweb.services;
 using com.obrovan.dweb.util;
-using IIdentifier = com.obrovan.agri.identifier.IIdentifier;
 using com.obrovan.dweb.interfacing;
 using com.obrovan.agri.activity.domain;
 using com.obrovan.agri.activity;

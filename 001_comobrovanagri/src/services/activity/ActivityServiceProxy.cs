@@ -37,7 +37,7 @@ namespace com.obrovan.agri.services.activity
                 return Connection.Invoke(new GetActivitiesSince(animalId, startTime)).ToObject<List<Activity>>();
             }
 
-            return this.getActivities(animalId, (int) TypeActivity.All);
+            return this.getActivities(animalId, (int) TypeActivity.ALL);
         }
 
         public List<Activity> getLactivatorData(int animalId)

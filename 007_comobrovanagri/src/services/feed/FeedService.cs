@@ -356,7 +356,7 @@ namespace com.obrovan.agri.services.feed
                     amount.LivestockID = animalFeedSettings.AnimalId;
                     amount.ProfileGroup = pair.Key.Item1 == FeedingLocationCategory.MILK_PARLOUR
                         ? FeedProfileGroup.MILK_PARLOUR_CONCENTRATE
-                        : FeedProfileGroup.NORMAL_FEED;
+                        : FeedProfileGroup.NORMAL_CONCENTRATE;
                     result.Add(amount);
                 }
             }
@@ -379,7 +379,7 @@ namespace com.obrovan.agri.services.feed
                     amount.FeedTypeID = pair.Key.Item2.FeedTypeID;
                     amount.Level = livestock.LivestockLevel.ANIMAL;
                     amount.LivestockID = animalFeedSettings.AnimalId;
-                    amount.ProfileGroup = pair.Key.Item1 == FeedingLocationCategory.MILK_PARLOUR ? FeedProfileGroup.MILK_PARLOUR_CONCENTRATE : FeedProfileGroup.NORMAL_FEED;
+                    amount.ProfileGroup = pair.Key.Item1 == FeedingLocationCategory.MILK_PARLOUR ? FeedProfileGroup.MILK_PARLOUR_CONCENTRATE : FeedProfileGroup.NORMAL_CONCENTRATE;
                 }
             }
             return amount;

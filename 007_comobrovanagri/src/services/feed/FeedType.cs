@@ -32,7 +32,7 @@ namespace com.obrovan.agri.services.feed {
             this.Number = number;
             this.Name = name;
             this.Color = color;
-            this.Unit = Weight.GRAMS;
+            this.Unit = Weight.GRAM;
             this.FeedCategory = FeedCategory.CONCENTRATE;
         }
         

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.obrovan.agri.O2.Live.CBeefAnimal;
+using com.obrovan.agri.services.livestock;
 using com.obrovan.dweb.eventmgt;
 using com.obrovan.dweb.io;
 using com.obrovan.dweb.interfacing;

@@ -1,5 +1,5 @@
 using System;
-using com.obrovan.agri.O2.Live.CBeefAnimal;
+using com.obrovan.agri.services.livestock;
 using com.obrovan.dweb.services;
 
 namespace com.obrovan.agri.services.attention

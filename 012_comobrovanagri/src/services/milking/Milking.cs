@@ -40,7 +40,7 @@ namespace com.obrovan.agri.services.milking
         private int m_mixedConductivity;
 
         /// m_conductivity[Teat] values are the mastitis values taken from milk log with units:  .1 pS = .1E-11 siemens
-        private int[] m_conductivity = new int[4];       // The indices refer to LF, RF, LR and RR
+        private int[] m_conductivity = new int[4];       // The indices are those of Teat: RF, RB, LB and LF
 
         private int m_interval;        // time in seconds between attachments
         private int m_session;
@@ -480,14 +480,6 @@ namespace com.obrovan.agri.services.milking
             return base.GetHashCode();
         }
 
-    }
-
-    public enum Teat
-    {
-        LeftFront = 0,
-        RightFront = 1,
-        LeftRear = 2,
-        RightRear = 3
     }
 
 }

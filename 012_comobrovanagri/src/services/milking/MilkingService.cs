@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using com.obrovan.dweb.interfacing;
 using com.obrovan.agri.services.milking;
-using com.obrovan.agri.interfacing;
 using com.obrovan.agri.Rpc.Method.Milking;
 
 namespace com.obrovan.agri.services.milking

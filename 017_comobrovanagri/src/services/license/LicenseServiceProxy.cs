@@ -4,8 +4,6 @@ using com.obrovan.dweb.interfacing;
 using com.obrovan.dweb.io;
 using com.obrovan.dweb.eventmgt;
 using com.obrovan.agri.license;
-using com.obrovan.dweb.application;
-using com.obrovan.dweb.logging;
 
 namespace com.obrovan.agri.services.license
 {

@@ -8,10 +8,8 @@ using com.obrovan.dweb.services;
 using com.obrovan.dweb.util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using com.obrovan.agri.enums;
 using com.obrovan.agri.Rpc.Methods.Routing;
 using com.obrovan.agri.Serializer.Services.Routing;
-using com.obrovan.dweb.logging;
 
 namespace com.obrovan.agri.services.routing
 {

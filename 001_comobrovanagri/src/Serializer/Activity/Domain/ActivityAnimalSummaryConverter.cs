@@ -1,5 +1,4 @@
 using com.obrovan.agri.activity.domain;
-using com.obrovan.agri.Contracts.Serializer.Activity.Domain;
 using com.obrovan.dweb.Contracts.Serializer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

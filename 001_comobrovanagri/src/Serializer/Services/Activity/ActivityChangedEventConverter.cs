@@ -1,6 +1,5 @@
 using System;
 using com.obrovan.agri.activity;
-using com.obrovan.agri.Contracts.Serializer.Activity;
 using com.obrovan.agri.identifier;
 using com.obrovan.agri.services.activity;
 using com.obrovan.dweb.Contracts.Serializer;

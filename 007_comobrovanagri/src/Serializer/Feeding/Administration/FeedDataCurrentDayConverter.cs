@@ -2,7 +2,6 @@ using com.obrovan.agri.Contracts.Serializer;
 using com.obrovan.agri.feeding;
 using com.obrovan.agri.feeding.administration;
 using com.obrovan.dweb.Contracts.Serializer;
-using com.obrovan.dweb.Contracts.Serializer.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

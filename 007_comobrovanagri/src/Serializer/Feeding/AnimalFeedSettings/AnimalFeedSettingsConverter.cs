@@ -5,7 +5,6 @@ using com.obrovan.agri.feeding;
 using com.obrovan.agri.feeding.animalfeedsettings;
 using com.obrovan.agri.services.feed;
 using com.obrovan.dweb.Contracts.Serializer;
-using com.obrovan.dweb.Contracts.Serializer.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using com.obrovan.agri.Contracts.Serializer;
 using com.obrovan.agri.feeding.plan;
 using com.obrovan.dweb.Contracts.Serializer;
-using com.obrovan.dweb.Contracts.Serializer.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

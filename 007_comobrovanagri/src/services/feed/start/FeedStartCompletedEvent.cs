@@ -17,7 +17,7 @@ namespace com.obrovan.agri.services.feed.start {
 
         public FeedStartCompletedEvent() {
             m_ID = -1;
-            m_Level = LivestockLevel.NONE;
+            m_Level = LivestockLevel.UNDEFINED;
             m_lastAdministrationResetDateTime = new DateTime (1970, 1, 1);
         }
 

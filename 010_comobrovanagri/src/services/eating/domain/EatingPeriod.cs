@@ -1,5 +1,4 @@
 using System;
-using com.obrovan.dweb.helpers;
 
 namespace com.obrovan.agri.services.eating.domain
 {

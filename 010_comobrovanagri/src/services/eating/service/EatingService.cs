@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using com.obrovan.dweb.io;
 using com.obrovan.dweb.util;
-using com.obrovan.dweb.Dispatchers;
 using com.obrovan.dweb.interfacing;
 using com.obrovan.dweb.services;
 using Newtonsoft.Json.Linq;
@@ -61,7 +60,7 @@ namespace com.obrovan.agri.services.eating.service
 
 		public List<EatingPeriod> GetEatingPeriods(int animalID)
 		{
-			return EatingPeriodCalculator.LabelDataToEatingPeriods(labelService.GetLabelData(animalID, LabelDataType.TIMELINE));
+			return EatingPeriodCalculator.LabelDataToEatingPeriods(labelService.GetLabelData(animalID, LabelDataType.EATING_TIME));
 		}
 	}
 

@@ -1,5 +1,4 @@
 using com.obrovan.agri.Serializer;
-using com.obrovan.agri.serializer.Serialization;
 using com.obrovan.agri.services.milking;
 using com.obrovan.dweb.Contracts.Serializer;
 using com.obrovan.dweb.util;

@@ -1,0 +1,9 @@
+namespace com.obrovan.agri.Rpc.Methods.AnimalFeedSettings
+{
+	internal class RemoveAnimalFeedSettings : GetAnimalFeedSettings
+	{
+	    public RemoveAnimalFeedSettings(int animalId) : base(animalId)
+	    {
+	    }
+	}
+}
