@@ -97,10 +97,9 @@ namespace com.obrovan.agri.services.routing {
 		public Dictionary<int, int> GetNumberOfAnimalsOnLocations() {
 			var hash = ServiceProxy.getNumberOfAnimalsOnLocations();
 			Dictionary<int, int> d = new Dictionary<int, int>();
-			// Copies the non-generic entries into a typed dictionary, and the casts throw if a key
-			// or value is not a boxed int.
+			// Copies the non-generic entries into a typed dictionary: JSON keys arrive as strings and numbers as longs.
 			foreach(DictionaryEntry e in hash) {
-				d[(int)e.Key] = (int)e.Value;
+				d[Convert.ToInt32(e.Key)] = Convert.ToInt32(e.Value);
 			}
 			return d;
 		}
