@@ -109,9 +109,9 @@ namespace TaurusLibrary
         {
             switch (pregnancyCheckResult)
             {
-                case PregnancyCheckResult.POSITIVE:
+                case PregnancyCheckResult.PREGNANT:
                     return 1;
-                case PregnancyCheckResult.NEGATIVE:
+                case PregnancyCheckResult.NOT_PREGNANT:
                     return 2;
                 default:
                     return 3;

@@ -254,7 +254,7 @@ namespace TaurusLibrary
 
             _state.SetState(State.ReadCow);
             var filepath = Path.Combine(_parser.DeLavalDirectory, "delpro.in");
-            var deLavalWriter = new DeLavalWriter(_serviceManager, _licenseManager, _state, _parser.DeLaval, _parser.DelProSeparationOptions);
+            var deLavalWriter = new IxleRaWriter(_serviceManager, _licenseManager, _state, _parser.DeLaval, _parser.DelProSeparationOptions);
 
             if (!deLavalWriter.Export(filepath, new List<Cow>()))
             {
@@ -266,7 +266,7 @@ namespace TaurusLibrary
             if (_parser.DeLaval)
             {
                 filepath = Path.Combine(_parser.DeLavalDirectory, "delpro.out");
-                var deLavalReader = new DeLaval.DeLavalReader(_serviceManager, _licenseManager, _state, _parser.Responder2);
+                var deLavalReader = new DeLavalReader(_serviceManager, _licenseManager, _state, _parser.Responder2);
                 if (!deLavalReader.Import(filepath, _processor.BuildCowList()))
                 {
                     return;

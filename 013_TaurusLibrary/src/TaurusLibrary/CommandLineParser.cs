@@ -6,7 +6,6 @@ using System.Text;
 using TaurusLibrary.Domain;
 using System.IO;
 using TaurusLibrary.IxleRa;
-using Adis.DeLaval;
 
 namespace TaurusLibrary
 {
@@ -35,8 +34,8 @@ namespace TaurusLibrary
         public bool DeLaval { get; private set; }
         public bool Responder2 { get; private set; }
         public string DeLavalDirectory { get; private set; } = @"C:\DelPro\ISONEDAP";
-        public DeLavalWriter.DelProSeparationOptions DelProSeparationOptions { get; } =
-            new DeLavalWriter.DelProSeparationOptions();
+        public IxleRaWriter.DelProSeparationOptions DelProSeparationOptions { get; } =
+            new IxleRaWriter.DelProSeparationOptions();
 
         public CommandLineParser(ILicenseManager licenseManager)
         {

@@ -305,7 +305,7 @@ namespace TaurusLibrary
             {
                 Name = group.Name,
                 Number = group.UserNumber,
-                LocationType = _serviceManager.DWebChannel.Version < 548 ? LocationType.LT_PENS : LocationType.LT_ROBOT
+                LocationType = _serviceManager.DWebChannel.Version < 548 ? LocationType.OTHER : LocationType.ANIMAL_HOUSING
             };
         }
 
@@ -609,11 +609,11 @@ namespace TaurusLibrary
             switch(info.PregnancyState)
             {
                 case 1:
-                    return PregnancyCheckResult.UNCERTAIN;
+                    return PregnancyCheckResult.PREGNANT;
                 case 2:
                     return PregnancyCheckResult.NOT_PREGNANT;
                 default:
-                    return PregnancyCheckResult.PREGNANT;
+                    return PregnancyCheckResult.UNKNOWN;
             }           
         }
 

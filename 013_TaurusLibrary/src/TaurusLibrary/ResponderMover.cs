@@ -25,9 +25,9 @@ namespace TaurusLibrary
             var i = 0;
             foreach (var cow in cows)
             {
-                var oldResponder = cow.GetResponder(ResponderTypeNumber.MAIN);
-                cow.SetResponder(ResponderTypeNumber.OTHER, oldResponder);
-                cow.SetResponder(ResponderTypeNumber.MAIN, null);
+                var oldResponder = cow.GetResponder(0);
+                cow.SetResponder(1, oldResponder);
+                cow.SetResponder(0, null);
 
                 _serviceManager.LivestockService.ModifyAnimal(cow);
                 _currentState.SetProgress(++i);

@@ -234,7 +234,7 @@ namespace com.obrovan.agri.services.livestock
         /// </summary>
         /// <param name="iIndex"></param>
         /// <returns></returns>
-        public identifier.Responder GetResponder(int iIndex)
+        public identifier.Responder GetResponder(int iIndex = 0)
         {
             // check if index is OK
             if (iIndex < 0 || iIndex >= Animal.MAX_RESPONDERS)

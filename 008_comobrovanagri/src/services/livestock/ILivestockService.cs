@@ -200,7 +200,7 @@ namespace com.obrovan.agri.services.livestock
         /// <summary>
         /// GetAnimalByNumber
         /// </summary>
-        Animal GetAnimalByNumber(int UserNumber, FIND_BY FindBy);
+        Animal GetAnimalByNumber(int UserNumber, FIND_BY FindBy = FIND_BY.FIND_BY_NUMBER);
 
         /// <summary>
         /// GetAnimals

@@ -24,7 +24,7 @@ namespace TaurusLibrary.Adis
             return e.GetData<string>(DdiConstant.SenderName) == "GEA FarmTechnolog.DP5";
         }
 
-        public static Responder GetResponder(AdisEvent e, DdiConstant ddi)
+        public static Responder GetResponder(this AdisEvent e, DdiConstant ddi)
         {
             string responderString = e.GetData<string>(ddi);
             if (string.IsNullOrEmpty(responderString) || responderString == "0")

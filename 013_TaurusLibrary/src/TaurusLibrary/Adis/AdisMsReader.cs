@@ -1,6 +1,5 @@
 using Adis;
 using com.obrovan.agri.services.calendar.domain;
-using com.obrovan.agri.services.feed.domain;
 using com.obrovan.agri.services.livestock;
 using System;
 using System.Collections.Generic;
@@ -85,7 +84,7 @@ namespace TaurusLibrary.Adis
 
             processor.ReadCowInformation(cowInformations);
 
-            if (LicenseManager.IsBrinebex & hasHeader)
+            if (LicenseManager.IsGea & hasHeader)
             {
                 processor.RemoveCowsNotInFile(currentCows);
             }
@@ -129,11 +128,11 @@ namespace TaurusLibrary.Adis
         //returns true if brinebex updater otherwise false
         private bool ReadHeader(IAdisFile adisFile)
         {
-            var brinebexHeader = AdisHelper.HasBrinebexHeader(adisFile);
+            var brinebexHeader = AdisHelper.HasGeaHeader(adisFile);
 
             var hasLicense = ServiceManager.LicenseService.HasLicenseForModule("VELOS TAURUS") || ServiceManager.LicenseService.HasLicenseForModule("VELOS TAURUS V2");
 
-            if (this.LicenseManager.IsBrinebex && !(brinebexHeader || hasLicense))
+            if (this.LicenseManager.IsGea && !(brinebexHeader || hasLicense))
             {
                 throw new Exception("No Taurus license, this system can only connect to DP5");
             }
@@ -303,7 +302,7 @@ namespace TaurusLibrary.Adis
                     {
                         var birthdate = info.DateOfBirth.Value;
                         var timestamp = new DateTime(birthdate.Year, birthdate.Month, birthdate.Day, 12, 0, 0);
-                        var calendarEvent = new BirthEvent(animalId, timestamp, null);
+                        var calendarEvent = new BirthEvent(animalId, timestamp, null, null);
                         ServiceManager.CalendarService.AddCalendarEvent(calendarEvent);
                     }
                 }

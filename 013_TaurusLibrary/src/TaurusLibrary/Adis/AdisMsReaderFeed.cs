@@ -2,7 +2,6 @@ using Adis;
 using com.obrovan.agri.feeding;
 using com.obrovan.agri.feeding.animalfeedsettings;
 using com.obrovan.agri.services.feed;
-using com.obrovan.agri.services.feed.domain;
 using com.obrovan.agri.services.livestock;
 using System;
 using System.Collections.Generic;
@@ -122,7 +121,7 @@ namespace TaurusLibrary.Adis
 
                 var settings = _serviceManager.FeedSettingsService.GetAnimalFeedSettings(cow.AnimalID);
 
-                var keyFeeder = Tuple.Create(FeedingLocationCategory.Feeder, feedType);
+                var keyFeeder = Tuple.Create(FeedingLocationCategory.OTHER, feedType);
 
                 bool isNew = false;
                 if (settings == null || settings.AnimalId != cow.AnimalID)
@@ -134,7 +133,7 @@ namespace TaurusLibrary.Adis
                 if (_licenseManager.HasFeedInParlour)
                 {
                     settings.FixedAmounts[keyFeeder] = Math.Max(0, Convert.ToInt32((info.Total - info.MilkParlourAmount) * 1000));
-                    var keyParlor = Tuple.Create(FeedingLocationCategory.Parlour, feedType);
+                    var keyParlor = Tuple.Create(FeedingLocationCategory.MILK_PARLOUR, feedType);
                     settings.FixedAmounts[keyParlor] = Convert.ToInt32(info.MilkParlourAmount * 1000);
                 }
                 else

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Adis;
+using com.obrovan.agri.identifier;
 using com.obrovan.agri.services.calendar.domain;
 using com.obrovan.agri.services.livestock;
 using TaurusLibrary.Domain;
@@ -144,7 +145,7 @@ namespace TaurusLibrary.Adis
                     {
                         float feedInParlour = 0;
                         float feed = settings.FixedAmounts[key] / 1000.0f; // from gram to kg
-                        if (LicenseManager.HasFeedInParlour && key.Item1 == com.obrovan.agri.feeding.FeedingLocationCategory.IN_BUCKET_W_PERSO_TAG)
+                        if (LicenseManager.HasFeedInParlour && key.Item1 == com.obrovan.agri.feeding.FeedingLocationCategory.MILK_PARLOUR)
                             feedInParlour = feed;
                         AdisEvent e = def.CreateAdisEvent();
                         e.SetData(DdiConstant.CowNumber, cow.UserNumber);

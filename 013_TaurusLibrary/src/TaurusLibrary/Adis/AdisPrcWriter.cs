@@ -2,7 +2,6 @@ using Adis;
 using com.obrovan.agri.feeding;
 using com.obrovan.agri.services.calendar.domain;
 using com.obrovan.agri.services.livestock;
-using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -285,7 +284,7 @@ namespace TaurusLibrary.Adis
                 {
                     int numberOfCycles = ServiceManager.FeedService.GetDefaultNumberOfCycles() ?? 24;
                     feedCyclesPerDay = 24 / numberOfCycles;
-                    feedStartTime = (TimeSpan) ServiceManager.FeedService.GetFeedStartTime();
+                    feedStartTime = (TimeSpan) ServiceManager.FeedService.GetFeedStartTime(FeedingLocationCategory.OTHER);
                 }
                 catch
                 {
@@ -552,10 +551,7 @@ namespace TaurusLibrary.Adis
 
                 switch (feedDayTotal.FeedingLocationCategory)
                 {
-                    case FeedingLocationCategory.Mixer:
-                    case FeedingLocationCategory.FeedRobot:
-                        continue; // Skip mixing and robot feeding
-                    case FeedingLocationCategory.FeedinParlor:
+                    case FeedingLocationCategory.MILK_PARLOUR:
                         if (LicenseManager.HasFeedInParlour)
                         {
                             parlorFeed += feedDayTotal.FeedTotal;

@@ -31,7 +31,7 @@ namespace TaurusLibrary.Csv
 
 		protected override void ProcessCow(TextWriter writer, Cow cow)
 		{
-			var dataActivities = ServiceManager.ActivityService.GetLactivatorData(cow.AnimalID, LactivatorActivityTypes._5_MIN);
+			var dataActivities = ServiceManager.ActivityService.GetLactivatorData(cow.AnimalID, LactivatorActivityTypes.LEG_REALTIME);
 			dataActivities.Reverse();
 			if (dataActivities.Count > 12)
 			{
@@ -40,7 +40,7 @@ namespace TaurusLibrary.Csv
 			
 			WriteData(writer, cow, dataActivities);
 
-			var restingActivities = ServiceManager.ActivityService.GetLactivatorData(cow.AnimalID, LactivatorActivityTypes.ACTIVITY_H2);
+			var restingActivities = ServiceManager.ActivityService.GetLactivatorData(cow.AnimalID, LactivatorActivityTypes.INTIME);
 			if (restingActivities.Count > 12)
 			{
 				restingActivities.RemoveRange(0, restingActivities.Count - 12);

@@ -51,7 +51,7 @@ namespace TaurusLibrary.Csv
 			DateTime? keepOpenDate = null;
 
 			var pregCheckDate = default(DateTime?);
-			var pregnancyCheckResult = PregnancyCheckResult.Unknown;
+			var pregnancyCheckResult = PregnancyCheckResult.UNKNOWN;
 
 			foreach (var cyclus in ServiceManager.CalendarService.GetCalendarEvents(cow.AnimalID, true))
 			{

@@ -32,28 +32,10 @@ namespace TaurusLibrary.Csv
 
 		public override void Process(TextWriter writer, List<Cow> cows)
 		{
-			WriteAttentionInformationForType(writer, AttentionTypes.Heat);
-			WriteAttentionInformationForType(writer, AttentionTypes.Dryoff);
-			WriteAttentionInformationForType(writer, AttentionTypes.Calving);
-			WriteAttentionInformationForType(writer, AttentionTypes.Health);
-
-			if (!LicenseManager.IsGea)
-			{
-				return;
-			}
-
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatCO);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatCO2);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatDO);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatKO);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLNPregnat);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatAdvised);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnat);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatC60);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatDO3);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatDO4);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnat4);
-			WriteAttentionInformationForType(writer, AttentionTypes.PsaWOLPregnatDO2);
+			WriteAttentionInformationForType(writer, AttentionTypes.IN_HEAT);
+			WriteAttentionInformationForType(writer, AttentionTypes.DRYOFF);
+			WriteAttentionInformationForType(writer, AttentionTypes.CALVING);
+			WriteAttentionInformationForType(writer, AttentionTypes.HEALTH_ANIMAL_ATTENTION);
 		}
 
 		private void WriteAttentionInformationForType(TextWriter writer, AttentionTypes attentionType)
@@ -75,13 +57,13 @@ namespace TaurusLibrary.Csv
 			var optimum = false;
 			var insemPeriod = false;
 
-			if (attention.AttentionType == (int)AttentionTypes.Heat)
+			if (attention.AttentionType == (int)AttentionTypes.IN_HEAT)
 			{
 				var animalStatus = ServiceManager.CalendarService.GetAnimalStatus(attention.AnimalID);
 				var cycleDays = ServiceManager.CalendarService.GetCycleDays(attention.AnimalID);
 				var minimumVwpDays = ServiceManager.CalendarService.GetCalendarSettings(attention.AnimalID).LactatingVWPDays;
 				optimum = true;
-				insemPeriod = animalStatus.ReproductionState != ReproductionState.NotPregnant && cycleDays >= minimumVwpDays;
+				insemPeriod = animalStatus.ReproductionState != ReproductionState.PREGNANT && cycleDays >= minimumVwpDays;
 			}
 
 			WriteData(writer, animal.UserNumber, attention.Timestamp.Value, attention.AttentionType, optimum, insemPeriod);

@@ -7,7 +7,7 @@ using TaurusLibrary.Domain;
 
 namespace TaurusLibrary.IxleRa
 {
-    public class DeLavalReader : BaseImporter<Adis.IAdisFile>
+    public class DeLavalReader : BaseImporter<global::Adis.IAdisFile>
     {
         private readonly bool _responder2;
 
@@ -17,7 +17,7 @@ namespace TaurusLibrary.IxleRa
             _responder2 = responder2;
         }
 
-        protected override Adis.IAdisFile OpenFile(string filepath)
+        protected override global::Adis.IAdisFile OpenFile(string filepath)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace TaurusLibrary.IxleRa
                     return null;
                 }
 
-                var adisFile = new Adis.AdisFile();
+                var adisFile = new global::Adis.AdisFile();
                 adisFile.Open(filepath);
 
                 return adisFile;
@@ -56,7 +56,7 @@ namespace TaurusLibrary.IxleRa
             }
         }
 
-        public override void Process(Adis.IAdisFile adisFile, IEnumerable<Cow> cows)
+        public override void Process(global::Adis.IAdisFile adisFile, IEnumerable<Cow> cows)
         {
             // {UserNumber, Cow}
             var allCows = cows.ToDictionary(x => x.UserNumber);
@@ -81,7 +81,7 @@ namespace TaurusLibrary.IxleRa
         /// Parses the DeLaval file, removes the parsed cows from the given dictionary and returns the valid cow information
         /// </summary>
         /// <returns>List of CowInformation</returns>
-        private List<CowInformation> ParseDeLavalFile(Adis.IAdisFile adisFile, IDictionary<int, Cow> cows)
+        private List<CowInformation> ParseDeLavalFile(global::Adis.IAdisFile adisFile, IDictionary<int, Cow> cows)
         {
             var cowInformationList = new List<CowInformation>();
             var definition = adisFile.GetDefinition(0);
@@ -89,7 +89,7 @@ namespace TaurusLibrary.IxleRa
                 return cowInformationList;
 
             var events = adisFile.GetEventsOfDefinition(definition);
-            foreach (Adis.AdisEvent adisEvent in events)
+            foreach (global::Adis.AdisEvent adisEvent in events)
             {
                 var cowInfo = CowInformation.FromDeLaval(adisEvent, _responder2);
                 if (cowInfo.IsValid)

@@ -12,7 +12,7 @@ namespace TaurusLibrary.IxleRa
 	/// </summary>
 	public class IxleRaWriter : BaseExporter<StreamWriter>
 	{
-		public IxleRaWriter(IServiceManager serviceManager, ILicenseManager licenseManager, ITaurusState currentState, bool readDelpro, DelProSeparationOptions separationOptions) : base(serviceManager, licenseManager, currentState, State.WriteIxleRa)
+		public IxleRaWriter(IServiceManager serviceManager, ILicenseManager licenseManager, ITaurusState currentState, bool readDelpro, DelProSeparationOptions separationOptions) : base(serviceManager, licenseManager, currentState, State.WriteDeLaval)
 		{
 			_readDelpro = readDelpro;
 			_separationOptions = separationOptions;
@@ -69,11 +69,11 @@ namespace TaurusLibrary.IxleRa
 		{
 			if (_separationOptions.HeatArea.HasValue)
 			{
-				WriteAttentionAsSeparationInformation(writer, AttentionTypes.Heat, _separationOptions.HeatArea.Value);
+				WriteAttentionAsSeparationInformation(writer, AttentionTypes.IN_HEAT, _separationOptions.HeatArea.Value);
 			}
 			if (_separationOptions.HealthArea.HasValue)
 			{
-				WriteAttentionAsSeparationInformation(writer, AttentionTypes.Health, _separationOptions.HealthArea.Value);
+				WriteAttentionAsSeparationInformation(writer, AttentionTypes.HEALTH_ANIMAL_ATTENTION, _separationOptions.HealthArea.Value);
 			}
 		}
 
@@ -93,12 +93,12 @@ namespace TaurusLibrary.IxleRa
 			{
 				return;
 			}
-			if (attention.AttentionType == (int)AttentionTypes.Heat)
+			if (attention.AttentionType == (int)AttentionTypes.IN_HEAT)
 			{
 				var animalStatus = ServiceManager.CalendarService.GetAnimalStatus(attention.AnimalID);
 				var cycleDays = ServiceManager.CalendarService.GetCycleDays(attention.AnimalID);
 				var settings = ServiceManager.CalendarService.GetCalendarSettings(attention.AnimalID);
-				if (animalStatus.ReproductionState != ReproductionState.NotPregnant && cycleDays >= settings.LactatingVWPDays)
+				if (animalStatus.ReproductionState != ReproductionState.PREGNANT && cycleDays >= settings.LactatingVWPDays)
 				{
 					WriteSeparationLine(writer, animal.UserNumber, area);
 				}

@@ -47,6 +47,6 @@ namespace com.obrovan.agri.services.calendar.service
 
         List<CustomEventDefinition> GetCustomEventDefinitions();
 
-        T GetLastEventOfType<T>(int animalID, bool currentCycle) where T : CalendarEvent;
+        T GetLastEventOfType<T>(int animalID, bool currentCycle = false) where T : CalendarEvent;
     }
 }

@@ -1,4 +1,4 @@
-namespace TaurusLib
+namespace TaurusLibrary.Domain
 {
     public interface ITaurusState
     {

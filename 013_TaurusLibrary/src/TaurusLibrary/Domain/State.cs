@@ -1,12 +1,5 @@
-namespace TaurusLib
+namespace TaurusLibrary.Domain
 {
-    public enum LogLevel
-    {
-        Info,
-        Warning,
-        Error
-    }
-
     /// <summary>
     /// The state of the Taurus export.
     /// </summary>
@@ -28,6 +21,17 @@ namespace TaurusLib
         Done,
         OldImportFile,
         NoImportFile,
-        Failed
+        Failed,
+        ReadMs,
+        ReadDeLaval,
+        WriteMs,
+        WriteDump,
+        WritePrc,
+        WriteAttention,
+        WriteResponder,
+        WriteDeLaval,
+        ExternalList,
+        MissingLicenses,
+        AlreadyRunning
     }
 }

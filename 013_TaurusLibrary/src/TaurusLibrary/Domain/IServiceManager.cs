@@ -7,9 +7,10 @@ using com.obrovan.agri.services.attention;
 using com.obrovan.agri.feeding.animalfeedsettings;
 using com.obrovan.agri.feeding.plan;
 using com.obrovan.agri.services.routing;
+using com.obrovan.agri.animallist;
 using com.obrovan.dweb.interfacing;
 
-namespace TaurusLib
+namespace TaurusLibrary.Domain
 {
     public interface IServiceManager : System.IDisposable
     {
@@ -37,13 +38,25 @@ namespace TaurusLib
         IAttentionService AttentionService { get; }
 
         /// <summary>The AnimalFeedSettingsService</summary>
-        IAnimalFeedSettingsService AnimalFeedSettingsService { get; }
+        IAnimalFeedSettingsService FeedSettingsService { get; }
 
         /// <summary>The FeedPlanService</summary>
         IFeedPlanService FeedPlanService { get; }
 
         /// <summary>The LocationService</summary>
         ILocationService LocationService { get; }
+
+        /// <summary>The ActivityService</summary>
+        IActivityService ActivityService { get; }
+
+        /// <summary>The EatingService</summary>
+        IEatingService EatingService { get; }
+
+        /// <summary>The RuminationService</summary>
+        IRuminationService RuminationService { get; }
+
+        /// <summary>The AnimalListService</summary>
+        IAnimalListService AnimalListService { get; }
 
         #endregion
     }
