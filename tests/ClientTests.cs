@@ -105,7 +105,7 @@ namespace Tests
                 Assert.Equal(3, byCycle[2].Count);
 
                 Assert.Equal(2, calendar.GetLastEventOfType<CalvingEvent>(101, false).CycleNumber);
-                Assert.Null(calendar.GetLastEventOfType<HeatEvent>(101, false));
+                Assert.Null(calendar.GetLastEventOfType<DryoffEvent>(101, false));
                 Assert.Equal(50, calendar.GetCalendarSettings(101).LactatingVWPDays);
                 Assert.Equal("Hoof trimming", calendar.GetCustomEventDefinitions().Single().Description);
                 Assert.Equal(ReproductionState.PREGNANT, calendar.GetAnimalStatus(101).ReproductionState);

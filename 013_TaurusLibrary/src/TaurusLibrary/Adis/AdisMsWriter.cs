@@ -149,7 +149,7 @@ namespace TaurusLibrary.Adis
                             feedInParlour = feed;
                         AdisEvent e = def.CreateAdisEvent();
                         e.SetData(DdiConstant.CowNumber, cow.UserNumber);
-                        e.SetData(DdiConstant.FeedTypeNumber, key.Item2.FeedTypeID);
+                        e.SetData(DdiConstant.FeedTypeNumber, key.Item2.Number);
                         e.SetData(DdiConstant.FeedTotal, feed);
                         e.SetData(DdiConstant.FeedParlorTotal, feedInParlour);
                         adisFile.AddEvent(e);
