@@ -1,5 +1,5 @@
 using System;
-using TaurusLib;
+using TaurusLibrary.Domain;
 
 namespace TauproCmd
 {

@@ -4,19 +4,24 @@ using System.IO;
 using System.Security;
 using System.Security.Permissions;
 using System.Threading;
-using TaurusLib;
-using com.obrovan.agri.services.livestock;
+using TaurusLibrary;
 using com.obrovan.dweb.interfacing;
 
 namespace TauproCmd
 {
     public class Taurus
     {
-        readonly CommandLineParser _parser = new CommandLineParser();
+        readonly ServiceManager _services = new ServiceManager();
+        readonly LicenseManager _licenses;
+        readonly CommandLineParser _parser;
+        CommandExecutor _executor;
         static readonly string _inFileTaurus = "tau_ms.2";
 
         public Taurus(string[] args)
         {
+            Logger.LogToConsole = true;
+            _licenses = new LicenseManager(_services);
+            _parser = new CommandLineParser(_licenses);
             _parser.Parse(args);
         }
 
@@ -30,147 +35,139 @@ namespace TauproCmd
                 return;
             }
             Console.WriteLine("Connected.");
-            List<Cow> cows = CowInformationProcessor.BuildCowList();
-            ExecuteReadCsvFile(cows);
-            ExecuteReadMsFile(cows);
-            ExecuteAttention();
-            ExecuteEating(cows);
-            ExecuteRumination(cows);
-            ExecuteActivity(cows);
+            _executor = new CommandExecutor(_services, _licenses, _parser, new CurrentState());
+            ExecuteReadCsvFile();
+            ExecuteReadMsFile();
+            ExecuteDump();
+            ExecuteGenerateMs();
             ExecuteExternalList();
-            ExecuteDeLavalFile(cows);
-            ExecuteMoveResponder(cows);
+            ExecuteDeLavalFile();
+            ExecuteMoveResponder();
             Dispose();
             Console.WriteLine("Done.");
         }
 
-        void ExecuteReadCsvFile(List<Cow> cows)
+        /// <summary>
+        /// /csv and the CSV exports (/attention, /eating, /rumination, /activity, /milk): CommandExecutor
+        /// writes each file its flag names, once the licences for them are there.
+        /// </summary>
+        void ExecuteReadCsvFile()
         {
             if (!_parser.Csv) return;
             CheckTaurusLicense();
-            if (ServiceManager.Current.DWebChannel.IsDiscovered)
+            if (!EatingLicensed() || !RuminationLicensed() || !ActivityLicensed()) return;
+            if (_services.DWebChannel.IsDiscovered)
             {
-                CsvAnimalReader csvReader = new CsvAnimalReader(new CurrentState());
-                csvReader.ReadCsv(IsGea(), cows);
-                CsvResponderWriter writer = new CsvResponderWriter();
-                writer.Export(cows);
+                _executor.ExecuteCsv();
             }
         }
 
-        void ExecuteReadMsFile(List<Cow> cows)
+        /// <summary>
+        /// With no job flag: read tau_ms.2 and write tau_prc.2.
+        /// </summary>
+        void ExecuteReadMsFile()
         {
-            if (!_parser.ReadMs) return;
+            if (_parser.Csv || _parser.Dump || _parser.GenerateMs || _parser.ExternalListFilename != null
+                || _parser.DeLaval || _parser.DelProSeparationOptions.DoSeparate || _parser.Responder1To2) return;
             CheckTaurusLicense();
-            if (ServiceManager.Current.DWebChannel.IsDiscovered)
+            if (_services.DWebChannel.IsDiscovered)
             {
-                TaurusMsReader taurusReader = new TaurusMsReader(IsGea(), new CurrentState());
-                taurusReader.ImportAdisFile(AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar + _inFileTaurus, FeedInParlour, cows);
+                _executor.ExecuteMs();
             }
         }
 
-        void ExecuteDeLavalFile(List<Cow> cows)
+        void ExecuteDump()
         {
-            string inDir = @"C:\DelPro\ISONEDAP";
-            if (!_parser.DeLaval && !_parser.SeparateDelpro) return;
+            if (!_parser.Dump) return;
+            CheckTaurusLicense();
+            if (_services.DWebChannel.IsDiscovered)
+            {
+                _executor.WriteDump();
+            }
+        }
+
+        void ExecuteGenerateMs()
+        {
+            if (!_parser.GenerateMs) return;
+            CheckTaurusLicense();
+            if (_services.DWebChannel.IsDiscovered)
+            {
+                _executor.WriteMs();
+            }
+        }
+
+        void ExecuteDeLavalFile()
+        {
+            if (!_parser.DeLaval && !_parser.DelProSeparationOptions.DoSeparate) return;
             CheckTaurusLicense();
             CheckDelavalLicense();
             Console.WriteLine("Starting Delpro connection.");
-            if (ServiceManager.Current.DWebChannel.IsDiscovered)
+            if (_services.DWebChannel.IsDiscovered)
             {
-                DelavalExchange delavalExchange = new DelavalExchange(new CurrentState());
-                delavalExchange.WriteInputFileForDelpro(inDir, _parser.DeLaval, _parser.SeparateDelpro);
-                delavalExchange.ExecuteDelaval(inDir);
-                if (_parser.DeLaval) delavalExchange.ImportDelproAnimalsFromFile(inDir, cows);
+                _executor.ExecuteDeLaval();
             }
         }
 
         void ExecuteExternalList()
         {
-            if (_parser.ExternalList == null) return;
-            if (_parser.ExternalList.Length == 0) return;
+            if (_parser.ExternalListFilename == null) return;
             CheckTaurusLicense();
-            string[] inputParameters = _parser.ExternalList.Split(new[] {' '});
-            if (inputParameters.Length == 2)
+            _executor.ExecuteExternalList();
+        }
+
+        void ExecuteMoveResponder()
+        {
+            if (_parser.Responder1To2)
             {
-                CsvExternalListWriter externalListWriter = new CsvExternalListWriter();
-                externalListWriter.UpdateFile(Convert.ToInt16(inputParameters[0]), inputParameters[1]);
+                _executor.MoveResponders();
             }
         }
 
-        void ExecuteMoveResponder(List<Cow> cows)
+        bool EatingLicensed()
         {
-            if (_parser.Responder1to2)
+            if (_parser.Eating && !CheckEatingLicense())
             {
-                MoveResponder moveResponder = new MoveResponder(new CurrentState());
-                moveResponder.MoveResponders(cows);
+                Logger.Warn("No eating license, cannot create eating file");
+                return false;
             }
+            return true;
         }
 
-        void ExecuteAttention()
+        bool RuminationLicensed()
         {
-            if (!_parser.CsvAttention) return;
-            CsvAttentionWriter writer = new CsvAttentionWriter();
-            writer.Export(IsGea());
+            if (_parser.Rumination && !CheckRuminationLicense())
+            {
+                Logger.Warn("No rumination license, cannot create rumination file");
+                return false;
+            }
+            return true;
         }
 
-        void ExecuteEating(List<Cow> cows)
+        bool ActivityLicensed()
         {
-            if (_parser.Eating)
+            if (_parser.Activity && !CheckActivityLicense())
             {
-                if (CheckEatingLicense())
-                {
-                    CsvEatingWriter eatingWriter = new CsvEatingWriter(new CurrentState());
-                    eatingWriter.Export(cows);
-                }
-                else
-                    Logger.Log("No eating license, cannot create eating file", LogLevel.IMPORTANT);
+                Logger.Warn("No activity license, cannot create activity file");
+                return false;
             }
-        }
-
-        void ExecuteRumination(List<Cow> cows)
-        {
-            if (_parser.Rumination)
-            {
-                if (CheckRuminationLicense())
-                {
-                    CsvRuminationWriter ruminationWriter = new CsvRuminationWriter(new CurrentState());
-                    ruminationWriter.Export(cows);
-                }
-                else
-                    Logger.Log("No rumination license, cannot create rumination file", LogLevel.IMPORTANT);
-            }
-        }
-
-        void ExecuteActivity(List<Cow> cows)
-        {
-            if (_parser.Activity)
-            {
-                if (CheckActivityLicense())
-                {
-                    CsvHeatWriter activityWriter = new CsvHeatWriter(new CurrentState());
-                    activityWriter.Export(cows);
-                }
-                else
-                    Logger.Log("No activity license, cannot create activity file", LogLevel.IMPORTANT);
-            }
+            return true;
         }
 
         bool Connect(int seconds)
         {
-            ServiceManager.Current.DWebChannel = DWebChannel.Create(_parser.VelosUrl, _parser.UserName, _parser.Password);
+            _services.DWebChannel = DWebChannel.Create(_parser.VelosUrl, _parser.Username, _parser.Password);
             for (int i = 0; i < seconds * 10; i++)
             {
-                if (ServiceManager.Current.DWebChannel.IsDiscovered) break;
+                if (_services.DWebChannel.IsDiscovered) break;
                 Thread.Sleep(100);
                 Console.Write(".");
             }
-            return ServiceManager.Current.DWebChannel.IsDiscovered;
+            return _services.DWebChannel.IsDiscovered;
         }
 
         void Dispose()
         {
-            ServiceManager.Current.Dispose();
-            ServiceManager.Current.DWebChannel.Dispose();
+            _services.Dispose();
         }
 
         void SetPermissions()
@@ -188,12 +185,12 @@ namespace TauproCmd
 
         bool IsGea()
         {
-            string serialNumber = ServiceManager.Current.LicenseService.SerialNumber;
+            string serialNumber = _services.LicenseService.SerialNumber;
             if (serialNumber != null && 
                 Convert.ToInt16(serialNumber.Substring(serialNumber.Length - 3)) == 767) return true;
             try
             {
-                if (ServiceManager.Current.LicenseService.HasModuleOption("VELOS_TAURUS_GEA"))
+                if (_services.LicenseService.HasModuleOption("VELOS_TAURUS_GEA"))
                     return true;
             }
             catch (Exception)
@@ -202,62 +199,44 @@ namespace TauproCmd
             return false;
         }
 
-        bool FeedInParlour
-        {
-            get
-            {
-                if (!ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS FEEDING"))
-                    return false;
-                try
-                {
-                    bool? response = ServiceManager.Current.FeedPlanService.IsMilkParlorFeedingEnabled();
-                    return response != null ? (bool) response : false;
-                }
-                catch (Exception)
-                {
-                }
-                return false;
-            }
-        }
-
         void CheckTaurusLicense()
         {
-            Logger.Log("Check taurus license", LogLevel.DEBUGDETAILED);
-            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LOCATION"))
+            Logger.Info("Check taurus license");
+            if (!_services.LicenseService.HasApiLicenseType("LOCATION"))
             {
-                Logger.Log("No API location license", LogLevel.IMPORTANT);
+                Logger.Warn("No API location license");
                 throw new Exception("No API location license");
             }
-            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LIVESTOCK"))
+            if (!_services.LicenseService.HasApiLicenseType("LIVESTOCK"))
             {
-                Logger.Log("No API livestock license", LogLevel.IMPORTANT);
+                Logger.Warn("No API livestock license");
                 throw new Exception("No API livestock license");
             }
-            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("CALENDAR"))
+            if (!_services.LicenseService.HasApiLicenseType("CALENDAR"))
             {
-                Logger.Log("No API calendar license", LogLevel.IMPORTANT);
+                Logger.Warn("No API calendar license");
                 throw new Exception("No API calendar license");
             }
-            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("ATTENTION"))
+            if (!_services.LicenseService.HasApiLicenseType("ATTENTION"))
             {
-                Logger.Log("No API attention license", LogLevel.IMPORTANT);
+                Logger.Warn("No API attention license");
                 throw new Exception("No API attention license");
             }
             if (IsGea() == false && 
-                ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS") == false && 
-                ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS V2") == false)
+                _services.LicenseService.HasLicenseForModule("VELOS TAURUS") == false && 
+                _services.LicenseService.HasLicenseForModule("VELOS TAURUS V2") == false)
             {
-                Logger.Log("No license for taurus in Velos or taurus version out of date", LogLevel.IMPORTANT);
+                Logger.Warn("No license for taurus in Velos or taurus version out of date");
                 throw new Exception("No license for taurus in Velos or taurus version out of date");
             }
         }
 
         private void CheckDelavalLicense()
         {
-            Logger.Log("Check taurus license", LogLevel.DEBUGDETAILED);
-            if (ServiceManager.Current.LicenseService.HasModuleOption("VELOS_TAURUS_DELPRO") == false)
+            Logger.Info("Check taurus license");
+            if (_services.LicenseService.HasModuleOption("VELOS_TAURUS_DELPRO") == false)
             {
-                Logger.Log("No license for Delpro in Velos", LogLevel.IMPORTANT);
+                Logger.Warn("No license for Delpro in Velos");
                 throw new Exception("No license for Delpro in Velos");
             }
         }
@@ -266,7 +245,7 @@ namespace TauproCmd
         {
             try
             {
-                return ServiceManager.Current.LicenseService.HasApiLicenseType("EATING");
+                return _services.LicenseService.HasApiLicenseType("EATING");
             }
             catch (Exception)
             {
@@ -278,7 +257,7 @@ namespace TauproCmd
         {
             try
             {
-                return ServiceManager.Current.LicenseService.HasApiLicenseType("ACTIVITY");
+                return _services.LicenseService.HasApiLicenseType("ACTIVITY");
             }
             catch (Exception)
             {
@@ -286,11 +265,11 @@ namespace TauproCmd
             return false;
         }
 
-        static bool CheckRuminationLicense()
+        bool CheckRuminationLicense()
         {
             try
             {
-                return ServiceManager.Current.LicenseService.HasApiLicenseType("RUMINATION");
+                return _services.LicenseService.HasApiLicenseType("RUMINATION");
             }
             catch (Exception)
             {
