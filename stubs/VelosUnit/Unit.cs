@@ -14,12 +14,16 @@
  *   - the polling call (POST /subscribe) hands each event of the data file's "events" once, to the
  *     first poll that asks for its ob_type.
  * Every call but polling and version checks is printed with its arguments and kept in Calls.
+ * Given a UDN (AnnounceAs), it also answers SSDP searches on the loopback interface as a basic UPnP
+ * device of manufacturer Obrovan, and serves its device description at GET /description.xml.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Security;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
@@ -40,6 +44,8 @@ namespace VelosUnit
         private readonly List<JObject> _events;
         private readonly HashSet<string> _sessions = new HashSet<string>();
         private int _nextId = 1000;
+        private UdpClient _ssdp;
+        private string _description;
 
         public List<string> Calls { get; } = new List<string>();
         public int Port { get; }
@@ -64,6 +70,50 @@ namespace VelosUnit
         public void Dispose()
         {
             _listener.Close();
+            _ssdp?.Close();
+        }
+
+        /// <summary>Answers SSDP searches on loopback as the device udn, named friendlyName, whose pages are at presentationUrl.</summary>
+        public void AnnounceAs(string udn, string friendlyName, Uri presentationUrl)
+        {
+            _description = "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><minor>0</minor></specVersion>"
+                + "<device><deviceType>" + DeviceType + "</deviceType><friendlyName>" + SecurityElement.Escape(friendlyName) + "</friendlyName>"
+                + "<manufacturer>Obrovan</manufacturer><modelName>Velos</modelName><UDN>uuid:" + udn + "</UDN>"
+                + "<presentationURL>" + SecurityElement.Escape(presentationUrl.ToString()) + "</presentationURL></device></root>";
+            _ssdp = new UdpClient();
+            _ssdp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            _ssdp.Client.Bind(new IPEndPoint(IPAddress.Any, 1900));
+            _ssdp.JoinMulticastGroup(IPAddress.Parse("239.255.255.250"), IPAddress.Loopback);
+            new Thread(() => AnswerSearches(udn)) { IsBackground = true }.Start();
+        }
+
+        private const string DeviceType = "urn:schemas-upnp-org:device:Basic:1";
+
+        private void AnswerSearches(string udn)
+        {
+            while (true)
+            {
+                var from = new IPEndPoint(IPAddress.Any, 0);
+                string search;
+                try
+                {
+                    search = Encoding.ASCII.GetString(_ssdp.Receive(ref from));
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                var st = search.Split(new[] { "\r\n" }, StringSplitOptions.None)
+                    .FirstOrDefault(l => l.StartsWith("ST:", StringComparison.OrdinalIgnoreCase))?.Substring(3).Trim();
+                if (!search.StartsWith("M-SEARCH") || !IPAddress.IsLoopback(from.Address)
+                    || st != "ssdp:all" && st != "upnp:rootdevice" && st != DeviceType && st != "uuid:" + udn)
+                {
+                    continue;
+                }
+                var answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nCACHE-CONTROL: max-age=1800\r\nEXT:\r\nLOCATION: " + Url + "description.xml\r\n"
+                    + "ST: " + st + "\r\nUSN: uuid:" + udn + "::" + DeviceType + "\r\n\r\n");
+                _ssdp.Send(answer, answer.Length, from);
+            }
         }
 
         private static JObject Parse(string json)
@@ -97,6 +147,14 @@ namespace VelosUnit
             try
             {
                 var path = context.Request.Url.AbsolutePath.Trim('/');
+                if (path == "description.xml" && _description != null)
+                {
+                    var bytes = Encoding.UTF8.GetBytes(_description);
+                    response.ContentType = "text/xml";
+                    response.OutputStream.Write(bytes, 0, bytes.Length);
+                    response.Close();
+                    return;
+                }
                 var request = Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
                 var method = (string)request["method"];
                 var args = request["params"] as JArray ?? new JArray();

@@ -31,6 +31,9 @@ namespace TaurusLibrary
         private IMilkingService _milkingService;
         private IAnimalListService _animalListService;
 
+        /// <summary>The service manager the Windows program shares between its form and its jobs.</summary>
+        public static ServiceManager Current { get; } = new ServiceManager();
+
         public DWebChannel DWebChannel { get; set; }
 
         public ILicenseService LicenseService

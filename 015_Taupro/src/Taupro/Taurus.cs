@@ -5,15 +5,20 @@ using System.IO;
 using System.Security;
 using System.Security.Permissions;
 using System.Threading;
-using Adis;
-using TaurusLib;
+using TaurusLibrary;
+using TaurusLibrary.Domain;
 
 namespace Taupro
 {
     public class Taurus : Component
     {
-		private bool? _feedInParlour;
 	    private Thread _runningThread;
+	    private readonly TaurusLibrary.LicenseManager _licenses = new TaurusLibrary.LicenseManager(ServiceManager.Current);
+
+	    /// <summary>
+	    /// The command line; the jobs below run the flags it holds.
+	    /// </summary>
+	    public CommandLineParser Parser { get; }
 
 	    public string InFile { get; set; }
 	    public string OutFile { get; set; }
@@ -47,33 +52,10 @@ namespace Taupro
 		    return false;
 	    }
 
-		private string CurrentDirectory { get { return AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar; } }
-		private bool FeedInParlour
-	    {
-		    get
-		    {
-				if (!ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS FEEDING"))
-				{
-					return false;
-				}
-			    try
-			    {
-				    if (_feedInParlour == null)
-				    {
-					    _feedInParlour = ServiceManager.Current.FeedPlanService.IsMilkParlorFeedingEnabled();
-				    }
-			    }
-			    catch (Exception ex)
-			    {
-					_feedInParlour = false;
-			    }
-			    return (bool)_feedInParlour;
-		    }
-	    }
-
 	    public Taurus()
 	    {
-			Logger.Log("Init Taupro");
+			Logger.Info("Init Taupro");
+			Parser = new CommandLineParser(_licenses);
 			InFile = "tau_ms.2";
 			OutFile = "tau_prc.2";
 			DumpFile = "DUMP_PRC.2";
@@ -93,32 +75,32 @@ namespace Taupro
 		    }
 	    }
 
-	    public Taurus(IContainer container)
+	    public Taurus(IContainer container) : this()
         {
             container.Add(this);
         }
 
 		private void CheckTaurusLicense()
 		{
-			Logger.Log("Check taurus license");
+			Logger.Info("Check taurus license");
 			if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LOCATION"))
 			{
-				Logger.Log("No API location license", LogLevel.Error);
+				Logger.Warn("No API location license");
 				throw new Exception("No API location license");
 			}
 			if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LIVESTOCK"))
 			{
-				Logger.Log("No API livestock license", LogLevel.Error);
+				Logger.Warn("No API livestock license");
 				throw new Exception("No API livestock license");
 			}
 			if (!ServiceManager.Current.LicenseService.HasApiLicenseType("CALENDAR"))
 			{
-				Logger.Log("No API calendar license", LogLevel.Error);
+				Logger.Warn("No API calendar license");
 				throw new Exception("No API calendar license");
 			}
 			if (!ServiceManager.Current.LicenseService.HasApiLicenseType("ATTENTION"))
 			{
-				Logger.Log("No API attention license", LogLevel.Error);
+				Logger.Warn("No API attention license");
 				throw new Exception("No API attention license");
 			}
 			if (IsGea())
@@ -128,7 +110,7 @@ namespace Taupro
 			if (!ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS") &&
 				!ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS V2"))
 			{
-				Logger.Log("No license for taurus in Velos or taurus version out of date", LogLevel.Error);
+				Logger.Warn("No license for taurus in Velos or taurus version out of date");
 				throw new Exception("No license for taurus in Velos or taurus version out of date");
 			}
 		}
@@ -140,22 +122,19 @@ namespace Taupro
 				return;
 			}
 		    CheckTaurusLicense();
-			Logger.Log("Execute normal taurus");
-		    _runningThread = new Thread(Execute) {IsBackground = true};
-			_runningThread.Start();
+			Logger.Info("Execute normal taurus");
+		    Run(() => Executor.ExecuteMs());
 	    }
 
-		public void ExecuteCsv(bool attentionOnly, bool activity, bool eating, bool rumination)
+		public void ExecuteCsv()
 		{
 			if (IsRunning)
 			{
 				return;
 			}
 			CheckTaurusLicense();
-			Logger.Log("Execute taurus csv");
-			_runningThread = new Thread(ExecuteCsvFile) { IsBackground = true };
-			var setting = new Setting { Activity = activity, Eating = eating, Rumination = rumination, Attention = attentionOnly };
-			_runningThread.Start(setting);
+			Logger.Info("Execute taurus csv");
+			Run(ExecuteCsvFile);
 		}
 
 		public void GenerateMs()
@@ -165,9 +144,8 @@ namespace Taupro
 			    return;
 		    }
 		    CheckTaurusLicense();
-		    Logger.Log("Generating  ms file");
-		    _runningThread = new Thread(GenerateMsFile) {IsBackground = true};
-		    _runningThread.Start(); 
+		    Logger.Info("Generating  ms file");
+		    Run(() => Executor.WriteMs());
 	    }
 
 		public void ExecuteDump()
@@ -177,9 +155,8 @@ namespace Taupro
 				return;
 			}
 			CheckTaurusLicense();
-			Logger.Log("Execute dump");
-			_runningThread = new Thread(ExecuteTaurusDump) { IsBackground = true };
-			_runningThread.Start();
+			Logger.Info("Execute dump");
+			Run(() => Executor.WriteDump());
 		}
 
 	    public void ExecuteMoveResponder()
@@ -188,11 +165,10 @@ namespace Taupro
 			{
 				return;
 			}
-			_runningThread = new Thread(MoveResponder) { IsBackground = true };
-			_runningThread.Start(null);
+			Run(() => Executor.MoveResponders());
 	    }
 
-	    public void ExecuteDelpro(bool delpro, bool separate)
+	    public void ExecuteDelpro()
 	    {
 		    if (IsRunning)
 		    {
@@ -200,162 +176,63 @@ namespace Taupro
 		    }
 			CheckTaurusLicense();
 		    CheckDelavalLicense();
-		    var setting = new Setting { Activity = false, Eating = false, Rumination = false, Separate = separate, Delpro = delpro};
-			Logger.Log("Execute delpro");
-			_runningThread = new Thread(ExecuteTaurusDelpro) { IsBackground = true };
-			_runningThread.Start(setting);
+			Logger.Info("Execute delpro");
+			Run(() => Executor.ExecuteDeLaval());
 	    }
 
-		public void ExecuteExternalList(string command)
+		public void ExecuteExternalList()
 		{
 			if (IsRunning)
 			{
 				return;
 			}
 			CheckTaurusLicense();
-			Logger.Log("Execute dump");
-			_runningThread = new Thread(ExecuteTaurusExternalList) { IsBackground = true };
-			_runningThread.Start(command);
+			Logger.Info("Execute dump");
+			Run(() => Executor.ExecuteExternalList());
 		}
 
-		private class Setting
-		{
-			public bool Attention;
-			public bool Activity;
-			public bool Eating;
-			public bool Rumination;
-			public bool Delpro;
-			public bool Separate;
-		}
+		private CommandExecutor Executor => new CommandExecutor(ServiceManager.Current, _licenses, Parser, TaurusProgress.Current);
 
-		private void Execute()
+		/// <summary>
+		/// Runs the job on a background thread; a job that throws ends in Failed.
+		/// </summary>
+		private void Run(Action job)
 		{
-			try
+			_runningThread = new Thread(() =>
 			{
-				CheckTaurusLicense();
-				GenerateDump();
-				var commands = new TaurusMsReader(IsGea(), TaurusProgress.Current).ImportAdisFile(CurrentDirectory + InFile, FeedInParlour, CowInformationProcessor.BuildCowList());
-				AdisFile adisFile = new AdisFile();
-				new TaurusPrcWriter(ForceReadAll, FeedInParlour, TaurusProgress.Current).ExportFile(adisFile, commands, CowInformationProcessor.BuildCowList());
-				adisFile.WriteToFile(CurrentDirectory + OutFile);
+				try
+				{
+					job();
+				}
+				catch (Exception ex)
+				{
+					Logger.Error(ex, "Export file interrupted");
+					TaurusProgress.Current.SetState(State.Failed);
+				}
+			}) { IsBackground = true };
+			_runningThread.Start();
+		}
+
+		private void ExecuteCsvFile()
+		{
+			if (Parser.Eating && !CheckEatingLicense())
+			{
+				Logger.Warn("No eating license, cannot create eating file");
 			}
-			catch (Exception ex)
+			else if (Parser.Activity && !CheckActivityLicense())
 			{
-				Logger.Log("Export file interrupted: " + ex.Message + ", " + ex.StackTrace, LogLevel.Error);
-				TaurusProgress.Current.State = State.Failure;
+				Logger.Warn("No activity license, cannot create activity file");
+			}
+			else if (Parser.Rumination && !CheckRuminationLicense())
+			{
+				Logger.Warn("No rumination license, cannot create rumination file");
+			}
+			else
+			{
+				Executor.ExecuteCsv();
 				return;
 			}
-			if (!TaurusProgress.Current.State.Equals(State.Cancelled))
-			{
-				if (!TaurusProgress.Current.State.Equals(State.CannotTransmit))
-				{
-					TaurusProgress.Current.State = State.Success;
-				}
-			}
-		}
-
-	    private void GenerateMsFile()
-	    {
-		    try
-		    {
-			    GenerateDump();
-			    AdisFile adisFile = new AdisFile();
-				new TaurusMsWriter(TaurusProgress.Current).WriteToFile(adisFile, CowInformationProcessor.BuildCowList(), FeedInParlour);
-			    adisFile.WriteToFile(CurrentDirectory + InFile);
-		    }
-			catch (Exception ex) { }
-			TaurusProgress.Current.State = State.Success;
-		}
-
-		private void MoveResponder(object o)
-		{
-			var cows = CowInformationProcessor.BuildCowList();
-			new MoveResponder(TaurusProgress.Current).MoveResponders(cows);
-			TaurusProgress.Current.State = State.Success;
-		}
-
-		private void ExecuteCsvFile(object o)
-		{
-			GenerateDump();
-			var eating = CheckEatingLicense();
-			var activity = CheckActivityLicense();
-			var rumination = CheckRuminationLicense();
-			var setting = (Setting)o;
-			var cows = CowInformationProcessor.BuildCowList();
-			
-			if (!setting.Activity && !setting.Eating && !setting.Rumination && !setting.Attention)
-		    {
-			    new CsvAnimalReader(TaurusProgress.Current).ReadCsv(IsGea(), cows);
-			    new CsvResponderWriter().Export(cows);
-			}
-
-			if (setting.Attention || !setting.Activity && !setting.Eating && !setting.Rumination)
-			{
-				new CsvAttentionWriter().Export(IsGea());
-			}
-
-			if (setting.Eating)
-			{
-				if (eating)
-				{
-					new CsvEatingWriter(TaurusProgress.Current).Export(cows);
-				}
-				else
-				{
-					Logger.Log("No eating license, cannot create eating file", LogLevel.Error);
-				}
-			}
-			if (setting.Activity)
-			{
-				if (activity)
-				{
-					new CsvHeatWriter(TaurusProgress.Current).Export(cows);
-				}
-				else
-				{
-					Logger.Log("No activity license, cannot create activity file", LogLevel.Error);
-				}
-			}
-			if (setting.Rumination)
-			{
-				if (rumination)
-				{
-					new CsvRuminationWriter(TaurusProgress.Current).Export(cows);
-				}
-				else
-				{
-					Logger.Log("No rumination license, cannot create rumination file", LogLevel.Error);
-				}
-			}
-			TaurusProgress.Current.State = State.Success;
-		}
-
-		private void ExecuteTaurusDelpro(object o)
-		{
-			var setting = (Setting)o;
-			TaurusProgress.Current.State = State.Busy;
-			var cows = CowInformationProcessor.BuildCowList();
-			String directory = @"C:\DelPro\ISONEDAP";
-			CheckTaurusLicense();
-		    CheckDelavalLicense();
-			var delaval = new DelavalExchange(TaurusProgress.Current);
-			delaval.WriteInputFileForDelpro(directory, setting.Delpro, setting.Separate); 
-			delaval.ExecuteDelaval(directory);
-			if (setting.Delpro)
-			{
-				delaval.ImportDelproAnimalsFromFile(directory, cows);
-			}
-			TaurusProgress.Current.State = State.Success;
-		}
-
-		private void ExecuteTaurusExternalList(object o)
-		{
-			String[] temp = ((String) o).Split(' ');
-			if (temp.Length == 2)
-			{
-				new CsvExternalListWriter().UpdateFile(Convert.ToInt16(temp[0]), temp[1]);
-			}
-			TaurusProgress.Current.State = State.Success;
+			TaurusProgress.Current.SetState(State.Failed);
 		}
 
 		private bool CheckEatingLicense()
@@ -378,7 +255,7 @@ namespace Taupro
 			return false;
 		}
 
-		private static bool CheckRuminationLicense()
+		private bool CheckRuminationLicense()
 		{
 			try
 			{
@@ -390,29 +267,13 @@ namespace Taupro
 
 		private void CheckDelavalLicense()
 		{
-			Logger.Log("Check taurus license");
+			Logger.Info("Check taurus license");
 			if (ServiceManager.Current.LicenseService.HasModuleOption("VELOS_TAURUS_DELPRO"))
 			{
 				return;
 			}
-			Logger.Log("No license for Delpro in Velos", LogLevel.Error);
+			Logger.Warn("No license for Delpro in Velos");
 			throw new Exception("No license for Delpro in Velos");
-		}
-
-		private void ExecuteTaurusDump()
-		{
-			GenerateDump();
-			AdisFile adisFile = new AdisFile();
-			new TaurusPrcWriter(true, FeedInParlour, TaurusProgress.Current).ExportFile(adisFile, new List<AdisRequest>(), CowInformationProcessor.BuildCowList());
-			adisFile.WriteToFile(CurrentDirectory + OutFile);
-			TaurusProgress.Current.State = State.Success;
-		}
-
-		private void GenerateDump()
-		{
-			AdisFile dumpFile = new AdisFile();
-			TaurusDumpGenerator.GenerateDump(dumpFile);
-			dumpFile.WriteToFile(CurrentDirectory + DumpFile);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -6,19 +6,18 @@
  * CurrentIndex.Value and _counter.Value, so InitProgressCounter or InitReadingCsv must run before
  * SetProgress or InitializeProcessCounter callers expect step events.
  */
-using TaurusLib;
-using TaurusLibrary;
+using TaurusLibrary.Domain;
 
 namespace Taupro
 {
     internal class TaurusProgress : ITaurusState
     {
         public event TaurusProgressChangedHandler Changed;
-        private TaurusLib.State _state;
+        private State _state;
         private int _pos;
         private int _maxPos;
 
-        public TaurusLib.State State
+        public State State
         {
             get
             {
@@ -27,16 +26,10 @@ namespace Taupro
 
             set
             {
-                // Setting the same state again fires nothing. Entering Idle clears position and
-                // maximum before the event, so listeners see 0 of 0.
+                // Setting the same state again fires nothing.
                 if (value != this._state)
                 {
                     _state = value;
-                    if (_state == State.Idle)
-                    {
-                        this._pos = 0;
-                        this._maxPos = 0;
-                    }
                     this.FireChangedEvent();
                 }
             }
@@ -102,19 +95,19 @@ namespace Taupro
         }
 
         /// <summary>
-        /// Example: InitReadingCsv(500) sets position 0 of 500, state ReadingCsvFile and counter 0
+        /// Example: InitReadingCsv(500) sets position 0 of 500, state ReadCsv and counter 0
         /// of 500, then fires one counter event.
         /// </summary>
         public void InitReadingCsv(int maxPosition)
         {
             _maxPos = maxPosition;
             _pos = 0;
-            InitProgressCounter(State.ReadingCsvFile, maxPosition);
+            InitProgressCounter(State.ReadCsv, maxPosition);
         }
 
         public void InitProgressCounter(State state, int counter)
         {
-            // Writes _state directly and skips the State setter, so neither the Idle reset nor the
+            // Writes _state directly and skips the State setter, so neither the equality check nor the
             // plain event happens; only the counter event fires.
             this._state = state;
             this._counter = counter;
@@ -140,20 +133,23 @@ namespace Taupro
 
         public void SetState(State state)
         {
-            // Goes through the setter, so the equality check and the Idle reset apply.
+            // Goes through the setter, so the equality check applies.
             this.State = state;
         }
 
 
         public void InitializeProcessCounter(int maxValue)
         {
-            // Keeps the current state and restarts the counter at 0 of maxValue.
+            // Keeps the current state and restarts the counter and the position at 0 of maxValue.
+            _maxPos = maxValue;
+            _pos = 0;
             InitProgressCounter(this.State, maxValue);
         }
 
         public void SetProgress(int position)
         {
-            // Goes through the CurrentIndex setter, which fires the counter event.
+            // Goes through the CurrentIndex setter, which fires the counter event with the position.
+            _pos = position;
             this.CurrentIndex = position;
         }
     }

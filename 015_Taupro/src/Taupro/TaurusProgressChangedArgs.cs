@@ -1,12 +1,14 @@
 namespace Taupro
 {
+    public delegate void TaurusProgressChangedHandler(TaurusProgressChangedArgs e);
+
     /// <summary>
     ///     Arguments on progress changed.
     /// </summary>
     public class TaurusProgressChangedArgs
     {
         // fields
-        private TaurusLib.State _state;
+        private TaurusLibrary.Domain.State _state;
         private int _pos;
         private int _maxPos;
         private int _currentIndex;
@@ -16,7 +18,7 @@ namespace Taupro
         /// <summary>
         ///     Gets the State.
         /// </summary>
-        public TaurusLib.State State { get { return _state; } }
+        public TaurusLibrary.Domain.State State { get { return _state; } }
         /// <summary>
         ///     Gets the current position in the RumenWave.
         /// </summary>
@@ -35,7 +37,7 @@ namespace Taupro
         public int CurrentIndex { get { return _currentIndex; } }
 
         // constructor
-        public TaurusProgressChangedArgs(TaurusLib.State state, int pos, int maxPos)
+        public TaurusProgressChangedArgs(TaurusLibrary.Domain.State state, int pos, int maxPos)
         {
             _state = state;
             _pos = pos;
@@ -43,7 +45,7 @@ namespace Taupro
         }
 
         // constructor
-        public TaurusProgressChangedArgs(TaurusLib.State state, int pos, int maxPos, int currentIndex, int counter)
+        public TaurusProgressChangedArgs(TaurusLibrary.Domain.State state, int pos, int maxPos, int currentIndex, int counter)
         {
             _state = state;
             _pos = pos;

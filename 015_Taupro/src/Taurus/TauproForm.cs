@@ -3,14 +3,15 @@
  * closes. The constructor parses the command line and starts connecting. When the connection
  * succeeds, OnVelosConnected picks a single job on taurus1 from the parsed flags. Progress and
  * connection events can arrive off the UI thread, so each handler marshals back with Invoke before
- * touching a control. Finished, or a 60-second timer after a missing or old import file, closes
+ * touching a control. Done, or a 60-second timer after a missing or old import file, closes
  * the form, and closing disposes the job and the connection.
  */
 using System;
 using System.Windows.Forms;
 using com.obrovan.dweb.interfacing;
 using Taupro;
-using TaurusLib;
+using TaurusLibrary;
+using TaurusLibrary.Domain;
 using Action = System.Action;
 
 namespace Taurus
@@ -19,7 +20,7 @@ namespace Taurus
   {
     private readonly VelosConnection _velosConnection;
 
-    private readonly CommandLineParser _parser=new CommandLineParser();
+    private CommandLineParser _parser => taurus1.Parser;
 
     private System.Threading.Timer _closeTimer;
 
@@ -39,7 +40,7 @@ namespace Taurus
       _parser.Parse(args);
 
       // This results in the event OnVelosConnected when successful.
-      _velosConnection.Connect(_parser.VelosUrl, _parser.UserName, _parser.Password);
+      _velosConnection.Connect(_parser.VelosUrl, _parser.Username, _parser.Password);
     }
 
     protected override void OnVisibleChanged(EventArgs e)
@@ -63,12 +64,6 @@ namespace Taurus
           // call.
           ServiceManager.Current.DWebChannel = connection.DWebChannelComponent.Channel;
 
-          // Use logging
-          if (_parser.LogInfo)
-          {
-            Logger.LogInfo();
-          }
-          
           // Dump database
           if (_parser.Dump)
           {
@@ -78,16 +73,16 @@ namespace Taurus
           }
 
           // Do external file list
-          if (_parser.ExternalList != null)
+          if (_parser.ExternalListFilename != null)
           {
-            taurus1.ExecuteExternalList(_parser.ExternalList);
+            taurus1.ExecuteExternalList();
             return;
           }
 
           //CSV commands
-          if (_parser.Csv || _parser.CsvAttention || _parser.Activity || _parser.Eating || _parser.Rumination)
+          if (_parser.Csv || _parser.Attention || _parser.Activity || _parser.Eating || _parser.Rumination)
           {
-            taurus1.ExecuteCsv(_parser.CsvAttention, _parser.Activity, _parser.Eating, _parser.Rumination);
+            taurus1.ExecuteCsv();
             return;
           }
 
@@ -99,14 +94,14 @@ namespace Taurus
           }
 
           // Delpro command
-          if (_parser.DeLaval || _parser.SeparateDelpro)
+          if (_parser.DeLaval || _parser.DelProSeparationOptions.DoSeparate)
           {
-            taurus1.ExecuteDelpro(_parser.DeLaval, _parser.SeparateDelpro);
+            taurus1.ExecuteDelpro();
             return;
           }
 
           // Move responder 1 to responder 2
-          if (_parser.Responder1to2)
+          if (_parser.Responder1To2)
           {
             taurus1.ExecuteMoveResponder();
             return;
@@ -141,13 +136,13 @@ namespace Taurus
       string errorString = "";
       switch (error)
       {
-        case ConnectionErrorCodes.UnknownClientId:
+        case ConnectionErrorCodes.NoMainUnit:
           errorString = "Unit cannot be found.";
           break;
-        case ConnectionErrorCodes.IncorrectPassword:
+        case ConnectionErrorCodes.InvalidUserNamePassword:
           errorString = "Invalid username or password";
           break;
-        case ConnectionErrorCodes.WrongNetwork:
+        case ConnectionErrorCodes.NoNetworkContact:
           errorString = "Invalid network";
           break;
         default:
@@ -161,43 +156,43 @@ namespace Taurus
     private void taurus1_StateEvent(TaurusProgressChangedArgs eventArgs)
     {
       int pos = 0;
-      // Fixed stages are steps out of 9; for example WriteMilkInformation sets the bar to 7 of 9.
+      // Fixed stages are steps out of 9; for example WriteMilk sets the bar to 7 of 9.
       int max = 9;
       switch (eventArgs.State)
       {
-        case State.Open:
+        case State.ReadMs:
           UpdateLabel("Read requests", eventArgs);
           pos = 1;
           break;
-        case State.WaitDelay: // Delay
+        case State.ReadSynchronization: // Delay
           UpdateLabel("Synchronize", eventArgs);
           pos = 2;
           break;
-        case State.ReadCowInformation: // Read cow information
+        case State.ReadCow: // Read cow information
           UpdateLabel("Read cow information", eventArgs);
           pos = 3;
           break;
-        case State.ReadFeedInformation: // Read feed information
+        case State.ReadFeed: // Read feed information
           UpdateLabel("Read feed information", eventArgs);
           pos = 4;
           break;
-        case State.WriteCowInformation: // Write cow information
+        case State.WriteCow: // Write cow information
           UpdateLabel("Write cow information", eventArgs);
           pos = 5;
           break;
-        case State.WriteFeedInformation: // Write feed information
+        case State.WriteFeed: // Write feed information
           UpdateLabel("Write feed data", eventArgs);
           pos = 6;
           break;
-        case State.WriteMilkInformation: // Write milk information
+        case State.WriteMilk: // Write milk information
           UpdateLabel("Write milk data", eventArgs);
           pos = 7;
           break;
-        case State.WriteWeightInformation: // Write weight information
+        case State.WriteWeight: // Write weight information
           UpdateLabel("Write weight data", eventArgs);
           pos = 8;
           break;
-        case State.ReadingAnimals: // Read animals.csv
+        case State.ReadCsv: // Read animals.csv
           UpdateLabel("Reading animals.csv", eventArgs);
           // Streaming stages take their range from the event and replace the fixed 9 steps.
           pos = eventArgs.Position;
@@ -213,7 +208,7 @@ namespace Taurus
           pos = eventArgs.Position;
           max = eventArgs.MaxPosition;
           break;
-        case State.Responder1to2:
+        case State.MoveResponder:
           UpdateLabel("Move responder 1 to responder 2: ", eventArgs);
           pos = eventArgs.Position;
           max = eventArgs.MaxPosition;
@@ -230,10 +225,10 @@ namespace Taurus
         case State.OldImportFile:
           StartCloseTimer("Old import file found. Its older than 3 days. Closing in {0} seconds.");
           break;
-        case State.Finished: // Finished
+        case State.Done: // Finished
           CloseForm();
           break;
-        case State.Error: // Error
+        case State.Failed: // Error
           UpdateLabel("Taurus failed. Please check error file.", eventArgs);
           break;
         default:

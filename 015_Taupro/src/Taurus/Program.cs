@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace Taurus
+{
+  internal static class Program
+  {
+    [STAThread]
+    private static void Main(string[] args)
+    {
+      Application.EnableVisualStyles();
+      Application.Run(new TauproForm(args));
+    }
+  }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using com.obrovan.agri.discovery.upnp;
+using Microsoft.Win32;
+using Taurus;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>UPnP discovery of the unit stand-in, and the settings dialog that uses it.</summary>
+    public class DiscoveryTests
+    {
+        private const string Udn = "3f1c2a9e-0000-4000-8000-000000000001";
+
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        [Fact]
+        public void ServiceFindsTheUnitAndTimesOutForAnUnknownOne()
+        {
+            using (var unit = new UnitFixture())
+            using (var discovery = new VelosUPnPService())
+            {
+                unit.Unit.AnnounceAs(Udn, "Test farm", unit.Unit.Url);
+                VelosDevice added = null;
+                discovery.VelosDeviceAdded += (s, e) => added = e.VelosDevice;
+
+                discovery.Start();
+                Assert.True(UnitFixture.WaitFor(() => added != null, 5000));
+                Assert.Equal("uuid:" + Udn, added.Udn);
+                Assert.Equal("Test farm", added.FriendlyName);
+                Assert.Equal(unit.Unit.Url, added.PresentationUrl);
+
+                Assert.Equal(unit.Unit.Url, discovery.Wait(Udn, TimeSpan.FromSeconds(5)).PresentationUrl);
+                Assert.Throws<TimeoutException>(() => discovery.Wait("11111111-2222-3333-4444-555555555555", TimeSpan.FromSeconds(1)));
+            }
+        }
+
+        [Fact]
+        public void SettingsDialogSavesAManualAndADiscoveredUnitForTheNextStart()
+        {
+            using (var unit = new UnitFixture())
+            {
+                unit.Unit.AnnounceAs(Udn, "Test farm", unit.Unit.Url);
+                using (var taurus = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    taurus.SetValue("useDiscovery", "False");
+                }
+
+                // A manual URL, user and password.
+                OnSettingsDialog(control =>
+                {
+                    control.Url = unit.Unit.Url.ToString();
+                    control.UserName = "admin";
+                    control.Password = "secret";
+                });
+                using (var taurus = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    Assert.Equal(unit.Unit.Url.ToString(), taurus.GetValue("url"));
+                    Assert.Equal("admin", taurus.GetValue("username"));
+                    Assert.Equal("False", taurus.GetValue("useDiscovery"));
+                }
+
+                // The discovered unit, online, chosen from the list.
+                OnSettingsDialog(control =>
+                {
+                    var devices = Field<ComboBox>(control, "comboBoxVelosDevices");
+                    Assert.True(UnitFixture.WaitFor(() => (bool)control.Invoke(new Func<bool>(() =>
+                        devices.Items.OfType<VelosDeviceItem>().Any(d => d.Udn == "uuid:" + Udn && d.Online))), 5000));
+                    // Mono's combo box keeps index 0 selected when the device is put before the manual item,
+                    // so the user picks the manual item and then the device.
+                    control.Invoke(new Action(() =>
+                    {
+                        devices.SelectedItem = devices.Items.OfType<ManualVelosDeviceItem>().Single();
+                        devices.SelectedItem = devices.Items.OfType<VelosDeviceItem>().First(d => d.Udn == "uuid:" + Udn);
+                    }));
+                });
+                using (var taurus = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    Assert.Equal("True", taurus.GetValue("useDiscovery"));
+                    Assert.Equal("uuid:" + Udn, taurus.GetValue("udn"));
+                    Assert.Equal("Test farm", taurus.GetValue("friendlyNameUPnP"));
+                }
+
+                // The next start, without a URL on the command line, finds the unit and connects.
+                var calls = unit.Unit.Calls.Count;
+                var connection = new VelosConnection();
+                var connected = false;
+                connection.OnConnected += c => connected = true;
+                connection.Connect(null, null, null);
+                Assert.True(UnitFixture.WaitFor(() => connected, 5000));
+                Assert.Equal(unit.Unit.Url, connection.DWebChannelComponent.URL);
+                connection.Dispose();
+            }
+        }
+
+        /// <summary>Opens the settings dialog from the form's settings link, lets change its unit control, and clicks OK.</summary>
+        private static void OnSettingsDialog(Action<VelosDeviceDiscoveryControl> change)
+        {
+            TauproForm form = null;
+            var shown = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                form = new TauproForm(new[] { "/url", "http://127.0.0.1:1/", "/hide" });
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            shown.Wait(10000);
+            form.BeginInvoke(new Action(() => typeof(TauproForm).GetMethod("linkLabelSettings_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { null, null })));
+
+            FormSettings dialog = null;
+            UnitFixture.WaitFor(() => (dialog = (FormSettings)form.Invoke(new Func<FormSettings>(() => Application.OpenForms.OfType<FormSettings>().FirstOrDefault()))) != null, 5000);
+            var control = Field<VelosDeviceDiscoveryControl>(dialog, "_discovery");
+            change(control);
+            dialog.Invoke(new Action(() => ((Button)dialog.AcceptButton).PerformClick()));
+
+            UnitFixture.WaitFor(() => !(bool)form.Invoke(new Func<bool>(() => Application.OpenForms.OfType<FormSettings>().Any())), 5000);
+            form.Invoke(new Action(form.Close));
+            thread.Join(10000);
+        }
+    }
+}
