@@ -180,6 +180,8 @@ namespace Tests
                 var data = activity.GetLactivatorData(101, LactivatorActivityTypes.LEG_REALTIME).Cast<LactivatorActivity>().ToList();
                 Assert.Equal(new[] { 1.5f, 2.5f, 3.5f }, data.Select(a => a.XFactor));
                 Assert.Empty(activity.GetLactivatorData(102, LactivatorActivityTypes.LEG_REALTIME));
+                var period = (PeriodActivity)activity.GetActivities(101, TypeActivity.ALL).Single();
+                Assert.Equal(new short[] { 24, 31, 17, 9 }, new[] { 1, 2, 3, 4 }.Select(i => period.GetActivityPeriod(i).PeriodCounter));
             }
         }
 
@@ -241,6 +243,10 @@ namespace Tests
                 Assert.False(licence.HasApiLicenseType("LIVESTOCK"));
                 Assert.False(licence.HasModuleOption("VELOS_TAURUS_DELPRO"));
                 Assert.False(licence.SerialNumber.EndsWith("767"));
+                var file = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+                Assert.ThrowsAny<Exception>(() => licence.Register("UNLOCK-1", file));
+                Assert.True(Called("license.register [\"UNLOCK-1\",\"AQID\"]"));
             }
         }
 

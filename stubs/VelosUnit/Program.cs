@@ -1,3 +1,7 @@
+/*
+ * Stand-in for the Velos herd management unit: starts Unit (see Unit.cs) on 127.0.0.1 for runs and
+ * tests on this machine only. It is not the unit.
+ */
 using System;
 using System.Threading;
 

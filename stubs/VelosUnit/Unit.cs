@@ -5,7 +5,9 @@
  *   - HTTP JSON-RPC 2.0 at /api/<module>; session.login checks HTTP Basic against the user and
  *     password it was started with and hands out a session cookie, which every other call must carry.
  *   - processunit.get_version answers Version.
- *   - the licence module always refuses: every has_* call is false and the serial number is no GEA one.
+ *   - the licence module always refuses, whatever the data file says: every has_* call is false,
+ *     get_license_state is INVALID_UNKNOWN (-1), get_license_property is null, register is answered
+ *     with a JSON-RPC error, and the serial number is no GEA one.
  *   - other reads are answered from the data file: "answers" holds { "call": "module.method",
  *     "args": [leading arguments], "result": ... }; the entry with the longest matching leading
  *     arguments wins; a read with no entry gets a JSON-RPC error.
@@ -254,6 +256,13 @@ namespace VelosUnit
             {
                 if (method.StartsWith("has_")) return false;
                 if (method == "get_serial_number") return SerialNumber;
+                if (method == "get_license_state") return -1;
+                if (method == "get_license_property") return JValue.CreateNull();
+                if (method == "register")
+                {
+                    error = new JObject { { "code", -32000 }, { "message", "Licence refused" } };
+                    return null;
+                }
             }
             var entry = _answers
                 .Where(a => (string)a["call"] == call && IsPrefix(a["args"] as JArray, args))

@@ -39,7 +39,7 @@ namespace com.obrovan.agri.Serializer.Activity
 
         protected override PeriodActivity ReadJson(ref JObject data, short version, JsonSerializer serializer)
         {
-            return new PeriodActivity
+            var value = new PeriodActivity
             {
                 AnimalID = data[Id].ToObject<int>(),
                 ActivityA = data[A].ToObject<short>(),
@@ -48,6 +48,12 @@ namespace com.obrovan.agri.Serializer.Activity
                 TimeStamp = data[Timestamp].ToObject<System.DateTime>().ToLocalTime(),
                 Multiplier = data[Multiplier].ToObject<byte>()
             };
+            var ps = value.Activity;
+            for (var index = 0; index < ps.Length; index++)
+            {
+                ps[index] = data[$"{P}{index}"]?.ToObject<short>() ?? 0;
+            }
+            return value;
         }
     }
 }

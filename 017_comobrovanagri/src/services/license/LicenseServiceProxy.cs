@@ -45,7 +45,7 @@ namespace com.obrovan.agri.services.license
 
 		public int register(string UnlockCode, byte[] licenseFileBytes)
 		{
-			return 0;
+			return Connection.Invoke(new Rpc.Methods.License.Register(UnlockCode, licenseFileBytes)).ToObject<int>();
 		}
 
 		public bool hasLicenseForModule(string module)
