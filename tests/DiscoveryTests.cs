@@ -25,8 +25,9 @@ namespace Tests
             using (var discovery = new VelosUPnPService())
             {
                 unit.Unit.AnnounceAs(Udn, "Test farm", unit.Unit.Url);
-                VelosDevice added = null;
-                discovery.VelosDeviceAdded += (s, e) => added = e.VelosDevice;
+                VelosDevice added = null, removed = null;
+                discovery.VelosDeviceAdded += (s, e) => added = e.VelosDevice.Udn == "uuid:" + Udn ? e.VelosDevice : added;
+                discovery.VelosDeviceRemoved += (s, e) => removed = e.VelosDevice.Udn == "uuid:" + Udn ? e.VelosDevice : removed;
 
                 discovery.Start();
                 Assert.True(UnitFixture.WaitFor(() => added != null, 5000));
@@ -36,6 +37,10 @@ namespace Tests
 
                 Assert.Equal(unit.Unit.Url, discovery.Wait(Udn, TimeSpan.FromSeconds(5)).PresentationUrl);
                 Assert.Throws<TimeoutException>(() => discovery.Wait("11111111-2222-3333-4444-555555555555", TimeSpan.FromSeconds(1)));
+
+                // A unit that stops answering is reported removed.
+                unit.Unit.Dispose();
+                Assert.True(UnitFixture.WaitFor(() => removed != null, 20000));
             }
         }
 
@@ -70,11 +75,10 @@ namespace Tests
                     var devices = Field<ComboBox>(control, "comboBoxVelosDevices");
                     Assert.True(UnitFixture.WaitFor(() => (bool)control.Invoke(new Func<bool>(() =>
                         devices.Items.OfType<VelosDeviceItem>().Any(d => d.Udn == "uuid:" + Udn && d.Online))), 5000));
-                    // Mono's combo box keeps index 0 selected when the device is put before the manual item,
-                    // so the user picks the manual item and then the device.
                     control.Invoke(new Action(() =>
                     {
-                        devices.SelectedItem = devices.Items.OfType<ManualVelosDeviceItem>().Single();
+                        // The manual item stays selected while the unit is put before it.
+                        Assert.IsType<ManualVelosDeviceItem>(devices.SelectedItem);
                         devices.SelectedItem = devices.Items.OfType<VelosDeviceItem>().First(d => d.Udn == "uuid:" + Udn);
                     }));
                 });

@@ -3,7 +3,9 @@
  * the members the discovery code calls, written from its callers. Browse sends an SSDP M-SEARCH for
  * a device type to the SSDP multicast group on the loopback interface only (every few seconds while
  * browsing), and raises DeviceAdded for each device that answers, once; GetDevice reads the
- * device's description from the LOCATION it gave.
+ * device's description from the LOCATION it gave, once. A device that misses several searches in a
+ * row is reported by DeviceRemoved, with the device as it was read before, and by DeviceAdded again
+ * when it answers again. DeviceUpdated is never raised.
  */
 using System;
 using System.Collections.Generic;
@@ -63,15 +65,20 @@ namespace Mono.Upnp
     public class DeviceAnnouncement
     {
         private readonly Uri _location;
+        private Device _device;
 
         internal DeviceAnnouncement(Uri location)
         {
             _location = location;
         }
 
-        /// <summary>Reads the device description (UPnP device XML) from the announced location.</summary>
+        /// <summary>Reads the device description (UPnP device XML) from the announced location; later calls give what was read.</summary>
         public Device GetDevice()
         {
+            if (_device != null)
+            {
+                return _device;
+            }
             string xml;
             using (var web = new WebClient())
             {
@@ -80,7 +87,7 @@ namespace Mono.Upnp
             var device = XDocument.Parse(xml).Descendants().First(e => e.Name.LocalName == "device");
             Func<XElement, string, string> text = (e, name) => e.Elements().FirstOrDefault(c => c.Name.LocalName == name)?.Value.Trim();
             Func<string, Uri> url = value => string.IsNullOrEmpty(value) ? null : new Uri(_location, value);
-            return new Device
+            return _device = new Device
             {
                 Udn = text(device, "UDN"),
                 Type = new DeviceType(text(device, "deviceType")),
@@ -119,8 +126,16 @@ namespace Mono.Upnp
     {
         private static readonly IPEndPoint Ssdp = new IPEndPoint(IPAddress.Parse("239.255.255.250"), 1900);
         private const int SearchInterval = 3000;
+        private const int MissedSearches = 3;
 
-        private readonly HashSet<string> _seen = new HashSet<string>();
+        /// <summary>A device's announcement, and the searches sent since it last answered.</summary>
+        private class Seen
+        {
+            public DeviceAnnouncement Announcement;
+            public int Missed;
+        }
+
+        private readonly Dictionary<string, Seen> _seen = new Dictionary<string, Seen>();
         private UdpClient _socket;
         private Timer _search;
 
@@ -135,11 +150,23 @@ namespace Mono.Upnp
             _socket = socket;
             var search = Encoding.ASCII.GetBytes("M-SEARCH * HTTP/1.1\r\nHOST: 239.255.255.250:1900\r\nMAN: \"ssdp:discover\"\r\nMX: 1\r\nST: " + type + "\r\n\r\n");
             new Thread(() => Listen(socket)) { IsBackground = true }.Start();
-            _search = new Timer(_ => Send(socket, search), null, 0, SearchInterval);
+            _search = new Timer(_ => Search(socket, search), null, 0, SearchInterval);
         }
 
-        private static void Send(UdpClient socket, byte[] search)
+        private void Search(UdpClient socket, byte[] search)
         {
+            List<DeviceAnnouncement> removed;
+            lock (_seen)
+            {
+                foreach (var seen in _seen.Values)
+                {
+                    seen.Missed++;
+                }
+                var gone = _seen.Where(pair => pair.Value.Missed > MissedSearches).ToList();
+                gone.ForEach(pair => _seen.Remove(pair.Key));
+                removed = gone.Select(pair => pair.Value.Announcement).ToList();
+            }
+            removed.ForEach(device => DeviceRemoved?.Invoke(this, new DeviceEventArgs(device, UpnpOperation.Removed)));
             try
             {
                 socket.Send(search, search.Length, Ssdp);
@@ -170,14 +197,19 @@ namespace Mono.Upnp
                 {
                     continue;
                 }
+                DeviceAnnouncement added = null;
                 lock (_seen)
                 {
-                    if (!_seen.Add(usn))
+                    if (!_seen.TryGetValue(usn, out var seen))
                     {
-                        continue;
+                        _seen.Add(usn, seen = new Seen { Announcement = added = new DeviceAnnouncement(new Uri(location)) });
                     }
+                    seen.Missed = 0;
                 }
-                DeviceAdded?.Invoke(this, new DeviceEventArgs(new DeviceAnnouncement(new Uri(location)), UpnpOperation.Added));
+                if (added != null)
+                {
+                    DeviceAdded?.Invoke(this, new DeviceEventArgs(added, UpnpOperation.Added));
+                }
             }
         }
 

@@ -28,6 +28,8 @@ namespace Taurus
       AcceptButton = ok;
       CancelButton = cancel;
       Controls.AddRange(new Control[] { _discovery, ok, cancel });
+      // Disposing the control stops its discovery once the dialog is closed.
+      FormClosed += (sender, e) => _discovery.Dispose();
 
       using (var settings = new Settings())
       {

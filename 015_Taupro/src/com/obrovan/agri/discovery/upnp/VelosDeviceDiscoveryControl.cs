@@ -83,7 +83,7 @@ namespace com.obrovan.agri.discovery.upnp
         /// <summary>
         /// An existing item is updated in place and returned, so the item object the combo box
         /// holds stays the same. New items go in at index 0, so the manual item, added first in
-        /// OnLoad, stays at the bottom.
+        /// OnLoad, stays at the bottom; the selected item stays selected.
         /// </summary>
         private VelosDeviceItem AddOrUpdateVelosDevice(VelosDevice velosDevice, bool online)
         {
@@ -97,7 +97,9 @@ namespace com.obrovan.agri.discovery.upnp
             }
             else
             {
+                var selectedItem = comboBoxVelosDevices.SelectedItem;
                 comboBoxVelosDevices.Items.Insert(0, updatedItem);
+                comboBoxVelosDevices.SelectedItem = selectedItem;
             }
             return updatedItem;
         }
@@ -133,7 +135,7 @@ namespace com.obrovan.agri.discovery.upnp
             }
 
             // workaround to trigger repaint after updating combobox
-            Refresh();
+            comboBoxVelosDevices.Refresh();
         }
 
         private void OnLoad(object sender, EventArgs e)
