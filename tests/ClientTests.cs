@@ -191,9 +191,11 @@ namespace Tests
             using (var eating = new EatingService(_channel))
             {
                 Assert.Equal(16200, eating.GetAnimalSummaries(101, DateTime.Today.AddDays(-2), DateTime.Today).Single().Total);
-                // Twelve periods of two hours; the label's quarters hold 2250 seconds of eating.
+                // The whole two-hour periods of the day in the label's 24 hours: twelve when it was read, in
+                // local time, at the start of one, else eleven; the label's quarters hold 2250 seconds of eating.
                 var periods = eating.GetEatingPeriods(101);
-                Assert.Equal(12, periods.Count);
+                var read = new DateTime(2026, 12, 17, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+                Assert.Equal(read.Hour % 2 == 0 && read.Minute == 0 ? 12 : 11, periods.Count);
                 Assert.Equal(2250, periods.Sum(p => p.TotalEatingSeconds));
             }
             Assert.True(Called("labeldata.get_label_data [101,1]"));

@@ -47,6 +47,7 @@ namespace Tests
         [Fact]
         public void SettingsDialogSavesAManualAndADiscoveredUnitForTheNextStart()
         {
+            using (new KeptSettings())
             using (var unit = new UnitFixture())
             {
                 unit.Unit.AnnounceAs(Udn, "Test farm", unit.Unit.Url);

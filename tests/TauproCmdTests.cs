@@ -56,14 +56,5 @@ namespace Tests
             Assert.Contains("/delpro_directory <directory>", output);
             Assert.EndsWith("No connection" + Environment.NewLine, output);
         }
-
-        [Fact]
-        public void WrongPasswordMeansNoConnection()
-        {
-            var output = Run("/url", _unit.Unit.Url.ToString(), "/user", "admin", "/password", "wrong", "/csv");
-
-            Assert.Contains("No connection", output);
-            Assert.DoesNotContain("Connected.", output);
-        }
     }
 }

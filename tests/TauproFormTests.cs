@@ -67,17 +67,20 @@ namespace Tests
         [Fact]
         public void FormWithoutUrlConnectsToTheSavedUnit()
         {
-            using (var taurus = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Obrovan\Taurus"))
+            using (new KeptSettings())
             {
-                taurus.SetValue("url", _unit.Unit.Url.ToString());
-                taurus.SetValue("username", "admin");
-                taurus.SetValue("password", "secret");
-                taurus.SetValue("useDiscovery", "False");
+                using (var taurus = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    taurus.SetValue("url", _unit.Unit.Url.ToString());
+                    taurus.SetValue("username", "admin");
+                    taurus.SetValue("password", "secret");
+                    taurus.SetValue("useDiscovery", "False");
+                }
+
+                var (status, _) = RunForm(new string[0], "No API location license");
+
+                Assert.Contains("Device found", status);
             }
-
-            var (status, _) = RunForm(new string[0], "No API location license");
-
-            Assert.Contains("Device found", status);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Adis;
@@ -61,6 +62,16 @@ namespace Tests
 
         private static string[] Lines(string file) => File.ReadAllLines(PathOf(file));
 
+        /// <summary>A time of the sample data, given in UTC, as the converters hand it to the writers: local.</summary>
+        private static DateTime Local(int day, int hour) => new DateTime(2026, 12, day, hour, 0, 0, DateTimeKind.Utc).ToLocalTime();
+
+        private static string Stamp(DateTime time) => time.ToString("yyyyMMdd'T'HH':'mm", CultureInfo.InvariantCulture);
+
+        private static string Day(DateTime time) => time.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+
+        /// <summary>A time as attentions.csv writes it: H[H]mm as a number.</summary>
+        private static int Time(DateTime time) => time.Hour * 100 + time.Minute;
+
         private static readonly string[] MsFile =
         {
             "DH201861000000000800020168508000201681240",
@@ -92,7 +103,8 @@ namespace Tests
             Assert.False(Called("livestock.remove_animal [101]"));
             // cows: cow 1 moves to group 2 and gets its heat date, cow 5 is new, cow 8 has no responder
             Assert.True(Called("livestock.modify_animal", "\"id\":101,", "\"group_id\":2,"));
-            Assert.True(Called("calendar.add_calendar_event", "\"HeatEvent\"", "\"animal_id\":101,", "2026-12-01T12:00:00"));
+            Assert.True(Called("calendar.add_calendar_event", "\"HeatEvent\"", "\"animal_id\":101,",
+                new DateTime(2026, 12, 1, 12, 0, 0).ToUniversalTime().ToString("s", CultureInfo.InvariantCulture)));
             Assert.True(Called("livestock.add_animal", "\"number\":5,", "\"responder_1\":\"1005\"", "\"group_id\":1,"));
             Assert.False(Called("livestock.add_animal", "\"number\":8,"));
             Assert.Contains(State.ReadSynchronization, _state.States);
@@ -204,12 +216,14 @@ namespace Tests
         public void WritesAttentions()
         {
             Assert.True(new CsvAttentionWriter(_services, _licences, _state, true).Export(PathOf("attentions.csv"), Cows()));
-            // cow 1 is in heat and pregnant: an optimum but no insemination period; cow 3 has a health attention
+            // cow 1 is in heat and pregnant: an optimum from 5 to 17 hours after but no insemination period;
+            // cow 3 has a health attention
+            DateTime heat = Local(17, 3), health = Local(16, 20);
             Assert.Equal(new[]
             {
                 "animal_number,attention_date,attention_time,attention_type,start_date_optimum,start_time_optimum,end_date_optimum,end_time_optimum,in_insemination_period",
-                "1,20261217,300,306,20261217,800,20261217,2000,0",
-                "3,20261216,2000,800,,,,,",
+                $"1,{Day(heat)},{Time(heat)},306,{Day(heat.AddHours(5))},{Time(heat.AddHours(5))},{Day(heat.AddHours(17))},{Time(heat.AddHours(17))},0",
+                $"3,{Day(health)},{Time(health)},800,,,,,",
             }, Lines("attentions.csv"));
         }
 
@@ -220,8 +234,8 @@ namespace Tests
             // realtime activity, oldest first, then the two-hourly readings as the unit gives them
             Assert.Equal(new[]
             {
-                "A,1,1001,20261217T06:00,3.5,2.5,1.5,",
-                "A,1,1001,20261217T04:00,0.5,1.5,2.5,",
+                $"A,1,1001,{Stamp(Local(17, 6))},3.5,2.5,1.5,",
+                $"A,1,1001,{Stamp(Local(17, 4))},0.5,1.5,2.5,",
             }, Lines("activity.csv"));
         }
 
@@ -229,21 +243,21 @@ namespace Tests
         public void WritesEatingAndRumination()
         {
             Assert.True(new CsvEatingWriter(_services, _licences, _state).Export(PathOf("eating.csv"), Cows()));
-            Assert.Equal(new[] { "E,1,20261217,16200", "E,2,20261217,14400" }, Lines("eating.csv"));
+            Assert.Equal(new[] { $"E,1,{Day(Local(17, 0))},16200", $"E,2,{Day(Local(17, 0))},14400" }, Lines("eating.csv"));
 
             Assert.True(new CsvRuminationWriter(_services, _licences, _state).Export(PathOf("rumination.csv"), Cows()));
-            Assert.Equal(new[] { "R,1,20261217,35" }, Lines("rumination.csv"));
+            Assert.Equal(new[] { $"R,1,{Day(Local(17, 0))},35" }, Lines("rumination.csv"));
         }
 
         [Fact]
         public void WritesMilkingsInMetricAndImperialUnits()
         {
             Assert.True(new CsvMilkingWriter(_services, _licences, _state, false, false).Export(PathOf("milking.csv"), Cows()));
-            Assert.Equal("M,1,20261216T05:00,12.5,38.0,3.50,1.79,3", Lines("milking.csv")[0]);
+            Assert.Equal($"M,1,{Stamp(Local(16, 5))},12.5,38.0,3.50,1.79,3", Lines("milking.csv")[0]);
 
             Assert.True(new CsvMilkingWriter(_services, _licences, _state, true, true).Export(PathOf("milking.csv"), Cows()));
             var imperial = Lines("milking.csv");
-            Assert.Equal("M,1,20261216T05:00,27.6,100.4,7.72,3.94,3", imperial[0]);
+            Assert.Equal($"M,1,{Stamp(Local(16, 5))},27.6,100.4,7.72,3.94,3", imperial[0]);
             Assert.Equal(3, imperial.Length);
         }
 

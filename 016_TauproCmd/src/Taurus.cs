@@ -11,7 +11,6 @@ namespace TauproCmd
 {
     public class Taurus
     {
-        readonly ServiceManager _services = new ServiceManager();
         readonly LicenseManager _licenses;
         readonly CommandLineParser _parser;
         CommandExecutor _executor;
@@ -20,7 +19,7 @@ namespace TauproCmd
         public Taurus(string[] args)
         {
             Logger.LogToConsole = true;
-            _licenses = new LicenseManager(_services);
+            _licenses = new LicenseManager(ServiceManager.Current);
             _parser = new CommandLineParser(_licenses);
             _parser.Parse(args);
         }
@@ -35,7 +34,7 @@ namespace TauproCmd
                 return;
             }
             Console.WriteLine("Connected.");
-            _executor = new CommandExecutor(_services, _licenses, _parser, new CurrentState());
+            _executor = new CommandExecutor(ServiceManager.Current, _licenses, _parser, new CurrentState());
             ExecuteReadCsvFile();
             ExecuteReadMsFile();
             ExecuteDump();
@@ -56,7 +55,7 @@ namespace TauproCmd
             if (!_parser.Csv) return;
             CheckTaurusLicense();
             if (!EatingLicensed() || !RuminationLicensed() || !ActivityLicensed()) return;
-            if (_services.DWebChannel.IsDiscovered)
+            if (ServiceManager.Current.DWebChannel.IsDiscovered)
             {
                 _executor.ExecuteCsv();
             }
@@ -70,7 +69,7 @@ namespace TauproCmd
             if (_parser.Csv || _parser.Dump || _parser.GenerateMs || _parser.ExternalListFilename != null
                 || _parser.DeLaval || _parser.DelProSeparationOptions.DoSeparate || _parser.Responder1To2) return;
             CheckTaurusLicense();
-            if (_services.DWebChannel.IsDiscovered)
+            if (ServiceManager.Current.DWebChannel.IsDiscovered)
             {
                 _executor.ExecuteMs();
             }
@@ -80,7 +79,7 @@ namespace TauproCmd
         {
             if (!_parser.Dump) return;
             CheckTaurusLicense();
-            if (_services.DWebChannel.IsDiscovered)
+            if (ServiceManager.Current.DWebChannel.IsDiscovered)
             {
                 _executor.WriteDump();
             }
@@ -90,7 +89,7 @@ namespace TauproCmd
         {
             if (!_parser.GenerateMs) return;
             CheckTaurusLicense();
-            if (_services.DWebChannel.IsDiscovered)
+            if (ServiceManager.Current.DWebChannel.IsDiscovered)
             {
                 _executor.WriteMs();
             }
@@ -102,7 +101,7 @@ namespace TauproCmd
             CheckTaurusLicense();
             CheckDelavalLicense();
             Console.WriteLine("Starting Delpro connection.");
-            if (_services.DWebChannel.IsDiscovered)
+            if (ServiceManager.Current.DWebChannel.IsDiscovered)
             {
                 _executor.ExecuteDeLaval();
             }
@@ -155,19 +154,19 @@ namespace TauproCmd
 
         bool Connect(int seconds)
         {
-            _services.DWebChannel = DWebChannel.Create(_parser.VelosUrl, _parser.Username, _parser.Password);
+            ServiceManager.Current.DWebChannel = DWebChannel.Create(_parser.VelosUrl, _parser.Username, _parser.Password);
             for (int i = 0; i < seconds * 10; i++)
             {
-                if (_services.DWebChannel.IsDiscovered) break;
+                if (ServiceManager.Current.DWebChannel.IsDiscovered) break;
                 Thread.Sleep(100);
                 Console.Write(".");
             }
-            return _services.DWebChannel.IsDiscovered;
+            return ServiceManager.Current.DWebChannel.IsDiscovered;
         }
 
         void Dispose()
         {
-            _services.Dispose();
+            ServiceManager.Current.Dispose();
         }
 
         void SetPermissions()
@@ -185,12 +184,12 @@ namespace TauproCmd
 
         bool IsGea()
         {
-            string serialNumber = _services.LicenseService.SerialNumber;
+            string serialNumber = ServiceManager.Current.LicenseService.SerialNumber;
             if (serialNumber != null && 
                 Convert.ToInt16(serialNumber.Substring(serialNumber.Length - 3)) == 767) return true;
             try
             {
-                if (_services.LicenseService.HasModuleOption("VELOS_TAURUS_GEA"))
+                if (ServiceManager.Current.LicenseService.HasModuleOption("VELOS_TAURUS_GEA"))
                     return true;
             }
             catch (Exception)
@@ -202,29 +201,29 @@ namespace TauproCmd
         void CheckTaurusLicense()
         {
             Logger.Info("Check taurus license");
-            if (!_services.LicenseService.HasApiLicenseType("LOCATION"))
+            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LOCATION"))
             {
                 Logger.Warn("No API location license");
                 throw new Exception("No API location license");
             }
-            if (!_services.LicenseService.HasApiLicenseType("LIVESTOCK"))
+            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("LIVESTOCK"))
             {
                 Logger.Warn("No API livestock license");
                 throw new Exception("No API livestock license");
             }
-            if (!_services.LicenseService.HasApiLicenseType("CALENDAR"))
+            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("CALENDAR"))
             {
                 Logger.Warn("No API calendar license");
                 throw new Exception("No API calendar license");
             }
-            if (!_services.LicenseService.HasApiLicenseType("ATTENTION"))
+            if (!ServiceManager.Current.LicenseService.HasApiLicenseType("ATTENTION"))
             {
                 Logger.Warn("No API attention license");
                 throw new Exception("No API attention license");
             }
             if (IsGea() == false && 
-                _services.LicenseService.HasLicenseForModule("VELOS TAURUS") == false && 
-                _services.LicenseService.HasLicenseForModule("VELOS TAURUS V2") == false)
+                ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS") == false && 
+                ServiceManager.Current.LicenseService.HasLicenseForModule("VELOS TAURUS V2") == false)
             {
                 Logger.Warn("No license for taurus in Velos or taurus version out of date");
                 throw new Exception("No license for taurus in Velos or taurus version out of date");
@@ -234,7 +233,7 @@ namespace TauproCmd
         private void CheckDelavalLicense()
         {
             Logger.Info("Check taurus license");
-            if (_services.LicenseService.HasModuleOption("VELOS_TAURUS_DELPRO") == false)
+            if (ServiceManager.Current.LicenseService.HasModuleOption("VELOS_TAURUS_DELPRO") == false)
             {
                 Logger.Warn("No license for Delpro in Velos");
                 throw new Exception("No license for Delpro in Velos");
@@ -245,7 +244,7 @@ namespace TauproCmd
         {
             try
             {
-                return _services.LicenseService.HasApiLicenseType("EATING");
+                return ServiceManager.Current.LicenseService.HasApiLicenseType("EATING");
             }
             catch (Exception)
             {
@@ -257,7 +256,7 @@ namespace TauproCmd
         {
             try
             {
-                return _services.LicenseService.HasApiLicenseType("ACTIVITY");
+                return ServiceManager.Current.LicenseService.HasApiLicenseType("ACTIVITY");
             }
             catch (Exception)
             {
@@ -265,11 +264,11 @@ namespace TauproCmd
             return false;
         }
 
-        bool CheckRuminationLicense()
+        static bool CheckRuminationLicense()
         {
             try
             {
-                return _services.LicenseService.HasApiLicenseType("RUMINATION");
+                return ServiceManager.Current.LicenseService.HasApiLicenseType("RUMINATION");
             }
             catch (Exception)
             {

@@ -31,7 +31,7 @@ namespace TaurusLibrary
         private IMilkingService _milkingService;
         private IAnimalListService _animalListService;
 
-        /// <summary>The service manager the Windows program shares between its form and its jobs.</summary>
+        /// <summary>The service manager a program shares between its parts: the form and its jobs, or the console program.</summary>
         public static ServiceManager Current { get; } = new ServiceManager();
 
         public DWebChannel DWebChannel { get; set; }

@@ -1,10 +1,10 @@
 /*
- * Single shared tracker that holds a state and two separate progress pairs and raises Changed with
+ * Single shared tracker that holds a state and two progress pairs and raises Changed with
  * a snapshot whenever one of them changes. Position and its maximum are reported through
  * FireChangedEvent. CurrentIndex and the counter total are reported through
  * FireChangedEventForProgressCounter, which also carries the position pair. That method reads
  * CurrentIndex.Value and _counter.Value, so InitProgressCounter or InitReadingCsv must run before
- * SetProgress or InitializeProcessCounter callers expect step events.
+ * SetProgress callers expect step events. InitializeProcessCounter and SetProgress set both pairs.
  */
 using TaurusLibrary.Domain;
 

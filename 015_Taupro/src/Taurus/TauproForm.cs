@@ -322,7 +322,7 @@ namespace Taurus
 
     private void TauproForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-      // Both are disposed here when the form closes, whether it closes from Finished, the timer or
+      // Both are disposed here when the form closes, whether it closes from Done, the timer or
       // the user.
       taurus1.Dispose();
       _velosConnection.Dispose();

@@ -118,12 +118,13 @@ namespace com.obrovan.agri.discovery.upnp
 
         private void UpdateVelosDevice(VelosDevice device, bool online)
         {
-            // Discovery events can arrive on another thread, so Invoke reruns this call on the UI
-            // thread and waits for it; the list is only changed there.
+            // Discovery events can arrive on another thread, so BeginInvoke reruns this call on the UI
+            // thread; the list is only changed there. It does not wait, as the discovery service holds
+            // its filters while it reports, and disposing the control on the UI thread waits for them.
             if (comboBoxVelosDevices.InvokeRequired)
             {
                 // required for dll
-                Invoke(new Action(() => UpdateVelosDevice(device, online)));
+                BeginInvoke(new Action(() => UpdateVelosDevice(device, online)));
                 return;
             }
 
