@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Adis;
 using com.obrovan.agri.services.livestock;
 using TaurusLibrary;
@@ -132,6 +133,25 @@ namespace Tests
             Assert.False(new AdisMsReader(_services, _licences, _state).Import(PathOf("tau_ms.2"), Cows()));
             Assert.Contains(State.NoImportFile, _state.States);
             Assert.False(Called("livestock.modify_animal"));
+        }
+
+        [Fact]
+        public void MsFileWithAnEarlierHeatReplacesTheUnitsLaterHeat()
+        {
+            // cow 1's heat of 2025-04-20 gives way to the file's 2025-04-01, on a unit of its own that keeps the removal
+            File.WriteAllLines(PathOf("tau_ms.2"), new[] { MsFile[0], MsFile[1], MsFile[7], "VN201863     11001              2202203012025021520250401 2", "ZN" });
+            using (var unit = new UnitFixture())
+            using (var services = new ServiceManager { DWebChannel = unit.Connect() })
+            {
+                var licences = new LicenseManager(services);
+                var reader = new AdisMsReader(services, licences, _state);
+                var import = Task.Run(() => reader.Import(PathOf("tau_ms.2"), new CowInfoProcessor(services, licences, _state).BuildCowList()));
+
+                Assert.True(import.Wait(20000) && import.Result);
+                Assert.Equal(new[] { "calendar.remove_calendar_event [5]" }, unit.Unit.Calls.Where(c => c.StartsWith("calendar.remove")));
+                Assert.Contains(unit.Unit.Calls, c => c.StartsWith("calendar.add_calendar_event") && c.Contains("\"HeatEvent\"")
+                    && c.Contains(new DateTime(2025, 4, 1, 12, 0, 0).ToUniversalTime().ToString("s", CultureInfo.InvariantCulture)));
+            }
         }
 
         [Fact]

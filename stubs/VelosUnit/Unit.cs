@@ -13,6 +13,8 @@
  *     arguments wins; a read with no entry gets a JSON-RPC error.
  *   - add, modify, remove, set, update, clear, queue and start calls without an entry are answered
  *     plainly: add with a new id, the others with true.
+ *   - a calendar event given to calendar.remove_calendar_event is gone from then on: the calendar's
+ *     answers leave it out of a list and give null in place of it alone.
  *   - the polling call (POST /subscribe) hands each event of the data file's "events" once, to the
  *     first poll that asks for its ob_type.
  * Every call but polling and version checks is printed with its arguments and kept in Calls.
@@ -45,6 +47,7 @@ namespace VelosUnit
         private readonly List<JObject> _answers;
         private readonly List<JObject> _events;
         private readonly HashSet<string> _sessions = new HashSet<string>();
+        private readonly HashSet<int> _removedEvents = new HashSet<int>();
         private int _nextId = 1000;
         private UdpClient _ssdp;
         private string _description;
@@ -264,13 +267,17 @@ namespace VelosUnit
                     return null;
                 }
             }
+            if (call == "calendar.remove_calendar_event")
+            {
+                lock (_removedEvents) _removedEvents.Add((int)args[0]);
+            }
             var entry = _answers
                 .Where(a => (string)a["call"] == call && IsPrefix(a["args"] as JArray, args))
                 .OrderByDescending(a => (a["args"] as JArray)?.Count ?? 0)
                 .FirstOrDefault();
             if (entry != null)
             {
-                return entry["result"];
+                return module == "calendar" ? WithoutRemovedEvents(entry["result"]) : entry["result"];
             }
             var verb = method.Split('_')[0];
             if (verb == "add")
@@ -283,6 +290,20 @@ namespace VelosUnit
             }
             error = new JObject { { "code", -32601 }, { "message", "No data for " + call } };
             return null;
+        }
+
+        private JToken WithoutRemovedEvents(JToken result)
+        {
+            bool Removed(JToken token) => token is JObject calendarEvent && calendarEvent["animal_id"] != null
+                && calendarEvent["id"]?.Type == JTokenType.Integer && _removedEvents.Contains((int)calendarEvent["id"]);
+            lock (_removedEvents)
+            {
+                if (result is JArray list)
+                {
+                    return new JArray(list.Where(e => !Removed(e)));
+                }
+                return Removed(result) ? JValue.CreateNull() : result;
+            }
         }
 
         private static bool IsPrefix(JArray prefix, JArray args)
