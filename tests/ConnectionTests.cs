@@ -21,6 +21,15 @@ namespace Tests
             Assert.True(channel.IsDiscovered);
             Assert.Equal(584, channel.Version);
             Assert.Equal(1, channel.BuildNumber);
+
+            // a version without a build number
+            using (var unit = new UnitFixture())
+            {
+                unit.Unit.Version = "5.84.2";
+                channel = unit.Connect();
+                Assert.True(channel.IsDiscovered);
+                Assert.Equal(0, channel.BuildNumber);
+            }
         }
 
         [Fact]

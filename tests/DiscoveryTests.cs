@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using com.obrovan.agri.discovery.upnp;
 using Microsoft.Win32;
@@ -36,11 +37,33 @@ namespace Tests
                 Assert.Equal(unit.Unit.Url, added.PresentationUrl);
 
                 Assert.Equal(unit.Unit.Url, discovery.Wait(Udn, TimeSpan.FromSeconds(5)).PresentationUrl);
+                using (var other = new VelosUPnPService())
+                {
+                    // the same unit found by another service is the same device
+                    Assert.Equal(added, other.Wait(Udn, TimeSpan.FromSeconds(5)));
+                }
                 Assert.Throws<TimeoutException>(() => discovery.Wait("11111111-2222-3333-4444-555555555555", TimeSpan.FromSeconds(1)));
 
                 // A unit that stops answering is reported removed.
                 unit.Unit.Dispose();
                 Assert.True(UnitFixture.WaitFor(() => removed != null, 20000));
+            }
+        }
+
+        [Fact]
+        public void WaitBegunWhileAnotherWaitsGoesOnAfterTheOtherEnds()
+        {
+            using (var unit = new UnitFixture())
+            using (var discovery = new VelosUPnPService())
+            {
+                var first = Task.Run(() => discovery.Wait("11111111-2222-3333-4444-555555555555", TimeSpan.FromSeconds(1), false));
+                Thread.Sleep(200);
+                var second = Task.Run(() => discovery.Wait(Udn, TimeSpan.FromSeconds(10)));
+                Assert.Null(first.Result);
+
+                // the unit answers only once the first has given up
+                unit.Unit.AnnounceAs(Udn, "Test farm", unit.Unit.Url);
+                Assert.Equal(unit.Unit.Url, second.Result.PresentationUrl);
             }
         }
 

@@ -51,7 +51,7 @@ namespace com.obrovan.agri.discovery.upnp
             {
                 return true;
             }
-            if (obj.GetType() != typeof(UPnPDevice))
+            if (obj.GetType() != GetType())
             {
                 return false;
             }
@@ -59,7 +59,7 @@ namespace com.obrovan.agri.discovery.upnp
             return Udn == other.Udn && FriendlyName == other.FriendlyName && 
                     Manufacturer == other.Manufacturer && ManufacturerUrl == other.ManufacturerUrl && 
                        PresentationUrl == other.PresentationUrl && SerialNumber == other.SerialNumber && 
-                        ModelName == other.ModelName && ModelNumber == other.ModelNumber && Icon == other.Icon;
+                        ModelName == other.ModelName && ModelNumber == other.ModelNumber && Equals(Icon, other.Icon);
         }
 
         public override int GetHashCode()

@@ -13,6 +13,8 @@ namespace com.obrovan.agri.discovery.upnp
         private readonly ConcurrentDictionary<string, VelosDevice> _devices = new ConcurrentDictionary<string, VelosDevice>();
         private volatile bool _isStarted;
         private readonly object _serviceMutex = new object();
+        /// <summary>The calls of Wait that started the service, or joined one that did, and still wait.</summary>
+        private int _waiting;
 
         private ReaderWriterLockSlim _filtersLock = new ReaderWriterLockSlim();
         private List<VelosDeviceFilter> _filters = new List<VelosDeviceFilter>();
@@ -85,11 +87,17 @@ namespace com.obrovan.agri.discovery.upnp
         private void CheckFilters(VelosDevice velosDevice, UpnpOperation operation)
         {
             _filtersLock.EnterReadLock();
-            foreach (VelosDeviceFilter filter in _filters)
+            try
             {
-                filter.OnVelosDeviceEvent(velosDevice, operation);
+                foreach (VelosDeviceFilter filter in _filters)
+                {
+                    filter.OnVelosDeviceEvent(velosDevice, operation);
+                }
             }
-            _filtersLock.ExitReadLock();
+            finally
+            {
+                _filtersLock.ExitReadLock();
+            }
         }
 
         protected void OnDeviceEvent(object sender, DeviceEventArgs e)
@@ -212,12 +220,16 @@ namespace com.obrovan.agri.discovery.upnp
                 bool alreadyStarted;
                 lock (_serviceMutex)
                 {
-                    alreadyStarted = _isStarted;
-                }
-
-                if (!_isStarted)
-                {
-                    Start();
+                    // Started by the caller, not by a Wait: it stays started.
+                    alreadyStarted = _isStarted && _waiting == 0;
+                    if (!alreadyStarted)
+                    {
+                        if (!_isStarted)
+                        {
+                            Start();
+                        }
+                        _waiting++;
+                    }
                 }
 
                 AddFilter(filter);
@@ -226,7 +238,14 @@ namespace com.obrovan.agri.discovery.upnp
 
                 if (!alreadyStarted)
                 {
-                    Stop();
+                    lock (_serviceMutex)
+                    {
+                        // The last waiting call stops the service.
+                        if (--_waiting == 0)
+                        {
+                            Stop();
+                        }
+                    }
                 }
 
                 if (throwException && foundDevice == null && signaled == WaitHandle.WaitTimeout)

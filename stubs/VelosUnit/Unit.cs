@@ -19,7 +19,7 @@
  *     first poll that asks for its ob_type.
  * Every call but polling and version checks is printed with its arguments and kept in Calls.
  * Given a UDN (AnnounceAs), it also answers SSDP searches on the loopback interface as a basic UPnP
- * device of manufacturer Obrovan, and serves its device description at GET /description.xml.
+ * device of manufacturer Obrovan (its description names an icon, which is not served), and serves its device description at GET /description.xml.
  */
 using System;
 using System.Collections.Generic;
@@ -37,7 +37,7 @@ namespace VelosUnit
 {
     public class Unit : IDisposable
     {
-        public const string Version = "5.84.0.1";
+        public string Version { get; set; } = "5.84.0.1";
         public const string SerialNumber = "1000000100";
         private const string Cookie = "VELOSSESSION";
         private static readonly string[] WriteVerbs = { "add", "modify", "remove", "set", "update", "clear", "queue", "start" };
@@ -84,6 +84,7 @@ namespace VelosUnit
             _description = "<?xml version=\"1.0\"?><root xmlns=\"urn:schemas-upnp-org:device-1-0\"><specVersion><major>1</major><minor>0</minor></specVersion>"
                 + "<device><deviceType>" + DeviceType + "</deviceType><friendlyName>" + SecurityElement.Escape(friendlyName) + "</friendlyName>"
                 + "<manufacturer>Obrovan</manufacturer><modelName>Velos</modelName><UDN>uuid:" + udn + "</UDN>"
+                + "<iconList><icon><mimetype>image/png</mimetype><width>48</width><height>48</height><depth>24</depth><url>/icon.png</url></icon></iconList>"
                 + "<presentationURL>" + SecurityElement.Escape(presentationUrl.ToString()) + "</presentationURL></device></root>";
             _ssdp = new UdpClient();
             _ssdp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);

@@ -4,6 +4,7 @@ namespace com.obrovan.agri.activity
 	using com.obrovan.dweb.io;
 	using Newtonsoft.Json;
 	using System;
+	using System.Linq;
 
 	public class PeriodActivityItem
 	{
@@ -99,7 +100,7 @@ namespace com.obrovan.agri.activity
 				if (m_animalid == l_zero.m_animalid)
 					if (m_activityA == l_zero.ActivityA)
 						if (m_activityB == l_zero.ActivityB)
-							if (m_activity == null && l_zero.m_activity == null || m_activity != null)
+							if (m_activity == null ? l_zero.m_activity == null : l_zero.m_activity != null && m_activity.SequenceEqual(l_zero.m_activity))
 								if (m_periodPointer == l_zero.PeriodPointer)
 									return true;
 				return false;

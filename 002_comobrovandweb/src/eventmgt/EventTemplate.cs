@@ -70,7 +70,7 @@ namespace com.obrovan.dweb.eventmgt
                 {
                     if (et.Event == null)
                     {
-                        return true;
+                        return Args == null ? et.Args == null : et.Args != null && Args.SequenceEqual(et.Args);
                     }
                 }
             }

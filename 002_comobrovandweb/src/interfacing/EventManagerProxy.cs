@@ -167,6 +167,7 @@ namespace com.obrovan.dweb.interfacing
             }
             catch (Exception e)
             {
+                Console.WriteLine("Unexpected exception " + e.Message + " " + e.StackTrace);
             }
 
             EnableTimer();
@@ -182,17 +183,20 @@ namespace com.obrovan.dweb.interfacing
 
             Dictionary<string, List<EventListener>> mapEvtNameListOfListeners =
                 new Dictionary<string, List<EventListener>>();
-            foreach (EventTemplate itEvtCache in m_eventListeners.Keys)
+            lock (m_eventListeners)
             {
-                // find lookup map for event
-                List<EventListener> listenersInMap;
-                if (!mapEvtNameListOfListeners.TryGetValue(itEvtCache.Event.GetType().Name, out listenersInMap))
+                foreach (EventTemplate itEvtCache in m_eventListeners.Keys)
                 {
-                    listenersInMap = new List<EventListener>();
-                    mapEvtNameListOfListeners[itEvtCache.Event.GetType().Name] = listenersInMap;
+                    // find lookup map for event
+                    List<EventListener> listenersInMap;
+                    if (!mapEvtNameListOfListeners.TryGetValue(itEvtCache.Event.GetType().Name, out listenersInMap))
+                    {
+                        listenersInMap = new List<EventListener>();
+                        mapEvtNameListOfListeners[itEvtCache.Event.GetType().Name] = listenersInMap;
+                    }
+                    // add all listeners
+                    m_eventListeners[itEvtCache].ForEach(e => listenersInMap.Add(e));
                 }
-                // add all listeners
-                m_eventListeners[itEvtCache].ForEach(e => listenersInMap.Add(e));
             }
 
             try

@@ -154,6 +154,10 @@ namespace com.obrovan.dweb.interfacing
 
                 return fullResult.GetValue ("result");
             }
+            catch (RpcException)
+            {
+                throw;
+            }
             catch (Exception e)
             {
                 throw new RpcException (RpcException.RPC_INTERNAL_ERROR, "Internal error",
@@ -188,7 +192,7 @@ namespace com.obrovan.dweb.interfacing
                     {
                         throw;
                     }
-                    if (we.Response != null && ((HttpWebResponse) we.Response).StatusCode != HttpStatusCode.InternalServerError)
+                    if (we.Response == null || ((HttpWebResponse) we.Response).StatusCode != HttpStatusCode.InternalServerError)
                     {
                         throw;
                     }

@@ -34,7 +34,7 @@ namespace com.obrovan.dweb.io
 		}
 		
 		override public int GetHashCode(){
-			return base.GetHashCode();
+			return m_message != null ? m_message.GetHashCode() : 0;
 		}
 	}
 }

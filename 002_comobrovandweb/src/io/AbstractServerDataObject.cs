@@ -13,7 +13,7 @@ namespace com.obrovan.dweb.io
 		}
 
 		override public int GetHashCode(){
-			return base.GetHashCode();
+			return GetType().GetHashCode();
 		}
 	}
 }

@@ -32,7 +32,6 @@ namespace com.obrovan.dweb.Contracts.Serializer
                         values.Add(reader.Value);
                         reader.Read();
                     }
-                    reader.Read();
 
                     ret = values.ToArray();
                     break;

@@ -48,31 +48,20 @@ namespace com.obrovan.dweb.Serializer.Io
                 var matches = AppDomain.CurrentDomain.GetAssemblies()
                     .Where(a => !a.FullName.StartsWith("Microsoft", StringComparison.InvariantCultureIgnoreCase) &&
                                 !a.FullName.StartsWith("System", StringComparison.InvariantCultureIgnoreCase))
-                    .SelectMany(a => a.GetTypes())
+                    .SelectMany(LoadableTypes)
                     .Where(t => t != null && t.FullName.StartsWith("com.obrovan") &&
                                 typeof(AbstractServerDataEvent).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract);
 
                 result = null;
-                try
+                foreach (var non in matches)
                 {
-                    foreach (var non in matches)
+                    if (!ClassMap.ContainsKey(non.Name))
                     {
-                        if (!ClassMap.ContainsKey(non.Name))
+                        ClassMap.Add(non.Name, non);
+                        if (type == non.Name)
                         {
-                            ClassMap.Add(non.Name, non);
-                            if (type == non.Name)
-                            {
-                                result = non;
-                            }
+                            result = non;
                         }
-                    }
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    Console.WriteLine("Failed to load the following types:");
-                    foreach (var e2 in e.LoaderExceptions)
-                    {
-                        Console.WriteLine($"\t{e2.Message}");
                     }
                 }
 
@@ -81,6 +70,26 @@ namespace com.obrovan.dweb.Serializer.Io
                     throw new NotImplementedException($"Type {type} is not available for deserialization");
                 }
                 return result;
+            }
+        }
+
+        /// <summary>
+        /// The types of an assembly; where some fail to load, the others (and nulls in their place).
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                Console.WriteLine("Failed to load the following types:");
+                foreach (var e2 in e.LoaderExceptions)
+                {
+                    Console.WriteLine($"\t{e2.Message}");
+                }
+                return e.Types;
             }
         }
     }
