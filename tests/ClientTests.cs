@@ -46,13 +46,18 @@ namespace Tests
             using (var unit = new UnitFixture())
             using (var locations = new LocationService(unit.Connect()))
             using (var parlour = new MilkparlorIDService(DWebChannel.GetChannel()))
+            using (var feed = new FeedService(DWebChannel.GetChannel()))
             {
                 LocationChangedEventArgs changed = null;
                 PositionResponderEventArgs position = null;
+                FeedstartCompletedEventArgs feedStart = null;
                 locations.LocationChanged += (s, e) => changed = e;
                 parlour.PositionResponderChanged += (s, e) => position = e;
+                feed.FeedstartCompleted += (s, e) => feedStart = e;
 
-                Assert.True(UnitFixture.WaitFor(() => changed != null && position != null, 5000));
+                Assert.True(UnitFixture.WaitFor(() => changed != null && position != null && feedStart != null, 5000));
+                Assert.Equal(101, feedStart.ID);
+                Assert.Equal(LivestockLevel.ANIMAL, feedStart.Level);
                 Assert.Equal(LocationAction.ADD, changed.Action);
                 Assert.Equal("Pen 3", changed.Location.Name);
                 Assert.Equal(3, position.eventUpdate.Position);
@@ -67,8 +72,10 @@ namespace Tests
             {
                 var groups = livestock.GetGroups();
                 Assert.Equal(new[] { "Lactating", "Dry" }, groups.Select(g => g.Name));
+                Assert.Equal(1, groups[1].HerdID);
                 var animals = livestock.GetAnimals(1, null);
                 Assert.Equal(new[] { 1, 2 }, animals.Select(a => a.UserNumber));
+                Assert.Equal(1, animals[0].GetGroupID(GroupType.GROUPTYPE_FEEDING));
                 Assert.Equal("2002", animals[1].GetResponder(1).Value);
                 Assert.Equal(102, livestock.GetAnimalByNumber(2, FIND_BY.FIND_BY_NUMBER).AnimalID);
                 Assert.Equal(103, livestock.GetAnimalByResponder(new Responder("1003")).AnimalID);
@@ -87,6 +94,21 @@ namespace Tests
             Assert.True(Called("livestock.modify_animal [{\"ob_version\":8,\"ob_type\":\"Cow\",\"id\":101,"));
             Assert.True(Called("livestock.remove_animal [103]"));
             Assert.True(Called("livestock.add_group"));
+        }
+
+        [Fact]
+        public void EqualObjectsReadTwiceHashAlike()
+        {
+            using (var livestock = new LivestockService(_channel))
+            using (var locations = new LocationService(_channel))
+            using (var feed = new FeedService(_channel))
+            using (var settings = new AnimalFeedSettingsService(_channel))
+            {
+                Assert.Single(new HashSet<object> { livestock.GetHerdSummary(), livestock.GetHerdSummary() });
+                Assert.Single(new HashSet<object> { locations.GetLocation(10), locations.GetLocation(10) });
+                Assert.Single(new HashSet<object> { feed.GetAdministrations(101).Single(), feed.GetAdministrations(101).Single() });
+                Assert.Single(new HashSet<object> { settings.GetAnimalFeedSettings(101), settings.GetAnimalFeedSettings(101) });
+            }
         }
 
         [Fact]
@@ -125,6 +147,8 @@ namespace Tests
                 var milkings = milking.GetMilkingsForAnimalSince(101, new DateTime(2026, 12, 15));
                 Assert.Equal(new[] { 12500, 11000 }, milkings.Select(m => m.MilkYield));
                 Assert.Equal(new[] { 3, 4 }, milkings.Select(m => m.MilkPlace));
+                // the milking's identity goes out again as it came in
+                Assert.Contains("\"id\":501,\"sessionid\":7,", Newtonsoft.Json.JsonConvert.SerializeObject(milkings[0]));
                 Assert.Equal(23500, milking.GetMilkData(101).DayProduction);
                 milking.RemoveMilkings(102);
             }
@@ -166,8 +190,10 @@ namespace Tests
             {
                 var attentions = attention.GetAttentions(0, AttentionTypes.LACTIVATOR, AttentionState.NOT_CHECKED, null);
                 Assert.Equal(102, attentions.Single().AnimalID);
+                Assert.Equal(102, attention.GetAttentions((int)AttentionTypes.LACTIVATOR, true).Single().AnimalID);
                 attention.setSeen(55);
             }
+            Assert.Equal(2, _unit.Unit.Calls.Count(c => c.StartsWith("attention.get_attentions [0,2,2,null]")));
             Assert.True(Called("attention.modify_attention"));
             Assert.Contains("\"checked\":true", _unit.Unit.Calls.Last(c => c.StartsWith("attention.modify_attention")));
         }

@@ -52,7 +52,7 @@ namespace com.obrovan.agri.identifier
 
         public override String ToString()
         {
-            return byteArrayToHexString(m_responderNr);
+            return getResponder();
         }
 
         [Obsolete("Please use ToString()")]

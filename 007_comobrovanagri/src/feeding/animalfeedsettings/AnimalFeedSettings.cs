@@ -119,7 +119,7 @@ namespace com.obrovan.agri.feeding.animalfeedsettings
         public override int GetHashCode()
         {
             return AnimalId.GetHashCode() ^ IsEnabled.GetHashCode() ^ MealsToSkip.GetHashCode()
-                   ^ OffsetFeedingCurve.GetHashCode() ^ FeedingPercentage.GetHashCode() ^ FixedAmounts.GetHashCode();
+                   ^ OffsetFeedingCurve.GetHashCode() ^ FeedingPercentage.GetHashCode() ^ FixedAmounts.Count.GetHashCode();
         }
 
         public override string ToString()

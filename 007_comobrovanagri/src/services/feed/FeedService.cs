@@ -308,7 +308,7 @@ namespace com.obrovan.agri.services.feed
                         .OrderByDescending(x => x.FeedDayStart).ToList();
 
                     feedAdministration.FeedType = dataCurrentDay.FeedTypeId;
-                    var lastDayTotals = dayTotals.LastOrDefault();
+                    var lastDayTotals = feedDayTotals.FirstOrDefault();
                     feedAdministration.LastAdministrationResetDateTime = lastDayTotals != null ? lastDayTotals.FeedDayStart : null;
                     feedAdministration.LastCalculationDateTime = dataCurrentDay.LastCalculationTime;
                     feedAdministration.LastFeedTransactionDateTime = dataCurrentDay.LastTransactionTime;

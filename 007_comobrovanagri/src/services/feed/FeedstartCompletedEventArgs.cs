@@ -5,11 +5,11 @@ using System;
 namespace com.obrovan.agri.services.feed {
 
 	public class FeedstartCompletedEventArgs : System.EventArgs {
-		private int ID;
+		public readonly int ID;
 
-		private LivestockLevel Level;
+		public readonly LivestockLevel Level;
 
-		private DateTime dateLastResetDateTime;
+		public readonly DateTime dateLastResetDateTime;
 
 		public FeedstartCompletedEventArgs(FeedStartCompletedEvent evt) {
 			this.ID = evt.ID;

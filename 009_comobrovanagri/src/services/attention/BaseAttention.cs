@@ -6,7 +6,7 @@ namespace com.obrovan.agri.services.attention
 {
     public interface IAttentionService : IDisposable
     {
-        [Obsolete("This method is obsolete, please use GetAttentions(int, AttentionTypes, AttentionState, DateTime?). This method calls the other method with (" + nameof(LivestockSpecialId) + ".DEFAULTID, (" + nameof(AttentionTypes) + ")type, " + nameof(AttentionState) + "." + nameof(AttentionState.CHECKED) + ", null)")]
+        [Obsolete("This method is obsolete, please use GetAttentions(int, AttentionTypes, AttentionState, DateTime?). This method calls the other method with (" + nameof(LivestockSpecialId) + ".DEFAULTID, (" + nameof(AttentionTypes) + ")type, " + nameof(AttentionState) + "." + nameof(AttentionState.NOT_CHECKED) + " if notChecked, else " + nameof(AttentionState) + "." + nameof(AttentionState.CHECKED) + ", null)")]
         System.Collections.Generic.List<AttentionImpl> GetAttentions(int type, bool notChecked);
 
         System.Collections.Generic.List<AttentionImpl> GetAttentions(int livestockID, AttentionTypes attentionType, AttentionState attentionState = AttentionState.ALL, DateTime? reference = null);

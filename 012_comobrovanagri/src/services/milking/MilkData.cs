@@ -2,6 +2,7 @@ using com.obrovan.agri.Serializer.Services.Milking;
 using com.obrovan.dweb.io;
 using Newtonsoft.Json;
 using System;
+using System.Linq;
 
 namespace com.obrovan.agri.services.milking
 {
@@ -184,7 +185,7 @@ namespace com.obrovan.agri.services.milking
         public override bool Equals(object obj)
         {
             if (ReferenceEquals(this, obj)) return true;
-            if (obj == null) return false;
+            if (!(obj is MilkData)) return false;
 
             MilkData other = (MilkData)obj;
 
@@ -223,6 +224,9 @@ namespace com.obrovan.agri.services.milking
                 return false;
 
             if (m_rollAvgTemperature != other.m_rollAvgTemperature)
+                return false;
+
+            if (!m_rollAvgConductivity.SequenceEqual(other.m_rollAvgConductivity))
                 return false;
 
             if (m_totalMilk != other.m_totalMilk)

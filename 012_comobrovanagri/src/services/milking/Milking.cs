@@ -363,7 +363,7 @@ namespace com.obrovan.agri.services.milking
         public override bool Equals(object obj)
         {
             if (ReferenceEquals(this, obj)) return true;
-            if (obj == null) return false;
+            if (!(obj is Milking)) return false;
 
             Milking other = (Milking)obj;
 

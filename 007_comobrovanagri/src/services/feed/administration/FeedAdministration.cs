@@ -106,7 +106,7 @@ namespace com.obrovan.agri.services.feed.administration {
         }
 
         public override int GetHashCode () {
-            return base.GetHashCode ();
+            return ID.GetHashCode () ^ FeedType.GetHashCode ();
         }
     }
 }

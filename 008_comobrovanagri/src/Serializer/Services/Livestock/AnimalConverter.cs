@@ -159,7 +159,10 @@ namespace com.obrovan.agri.Serializer.Services.Livestock
         {
             animal.AnimalUuid = data[Uuid].ToObject<string>();
         }
-        static void ReadVersion8(ref T animal, ref JObject data, JsonSerializer serializer) { }
+        static void ReadVersion8(ref T animal, ref JObject data, JsonSerializer serializer)
+        {
+            animal.FeedGroup = data[FeedgroupId].ToObject<int>();
+        }
         static void ReadVersion6And7(ref T animal,ref JObject data, JsonSerializer serializer)
         {
             animal.SupplyDate = data[SupplyDatetime].ToObject<DateTime?>()?.ToLocalTime();

@@ -36,16 +36,16 @@ namespace com.obrovan.agri.Serializer.Services.Livestock
             {
                 case 1:
                 case 2:
-                    group.HerdID = data[HerdId].ToObject<int>();
-                    group.TypeOfGroup = data[GroupType].ToObject<services.livestock.GroupType>();
                     break;
                 default:
-                    group.GroupID = data[Groupid].ToObject<int>();
-                    group.UserNumber = data[Number].ToObject<int>();
-                    group.Name = data[Name].ToObject<string>();
-                    group.HomeLocationID = data[HomeLocationId].ToObject<int>();
+                    group.HerdID = data[HerdId].ToObject<int>();
+                    group.TypeOfGroup = data[GroupType].ToObject<services.livestock.GroupType>();
                     break;                
             }
+            group.GroupID = data[Groupid].ToObject<int>();
+            group.UserNumber = data[Number].ToObject<int>();
+            group.Name = data[Name].ToObject<string>();
+            group.HomeLocationID = data[HomeLocationId].ToObject<int>();
             return group;
         }
     }

@@ -129,13 +129,15 @@ namespace com.obrovan.agri.services.labels.domain
 				return 1;
 
 			if (Id != other.Id)
-				return 1;
+				return Id.CompareTo(other.Id);
 			if(Date != other.Date)
 				return Date.HasValue ? Date.Value.CompareTo(other.Date) : -1;
-			if(Responder == null && other.Responder != null)
-				return 1;
+			if((Responder == null) != (other.Responder == null))
+				return Responder == null ? 1 : -1;
 			if (IsHidden != other.IsHidden)
-				return 1;
+				return IsHidden.CompareTo(other.IsHidden);
+			if (Responder == null)
+				return 0;
 
 			long endDateL = long.Parse(other.Responder.ToString());
 			long startDateL = long.Parse(Responder.ToString()) - endDateL;

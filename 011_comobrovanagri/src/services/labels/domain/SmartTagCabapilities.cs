@@ -30,6 +30,6 @@ namespace com.obrovan.agri.services.labels.domain
 
         // convenience masks
 		public static readonly int LEG_MASK = (CAP_LEG_ACTIVITY | CAP_LEG_LAY_TIME | CAP_LEG_STANDUP_COUNTER | CAP_LEG_STANDING_TIME | CAP_LEG_WALKING_TIME |  CAP_LEG_ERROR_LOG);
-		public static readonly int NECK_MASK = (CAP_NECK_ACTIVITY | CAP_NECK_EATING_TIME |  CAP_NECK_ERROR_LOG);
+		public static readonly int NECK_MASK = (CAP_NECK_ACTIVITY | CAP_NECK_EATING_TIME |  CAP_NECK_ERROR_LOG | CAP_NECK_RUMINATION);
     }
 }

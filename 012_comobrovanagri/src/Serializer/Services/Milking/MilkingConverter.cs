@@ -97,8 +97,8 @@ namespace com.obrovan.agri.Serializer.Services.Milking
         {
             var o = new com.obrovan.agri.services.milking.Milking
             {
-                Id = version == 1 ? -1 : data[Id].ToObject<int>(),
-                SessionId = version == 1 ? -1 : data[SessionId].ToObject<int>(),
+                Id = data[Id]?.ToObject<int>() ?? -1,
+                SessionId = data[SessionId]?.ToObject<int>() ?? -1,
                 AnimalID = data[AnimalId].ToObject<int>(),
                 DateVisit = data[DateVisit].ToObject<DateTime?>()?.ToLocalTime(),
                 MilkYield = data[MilkYield].ToObject<int>(),

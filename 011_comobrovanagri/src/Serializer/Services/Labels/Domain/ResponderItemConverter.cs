@@ -23,8 +23,8 @@ namespace com.obrovan.agri.Serializer.Services.Labels.Domain
 		protected override void WriteJson(ref JObject o, ref ResponderItem value, JsonSerializer serializer)
 		{
 			o.Add(Id, value.Id);
-			o.Add(Responder, value.Responder.ToString());
-			o.Add(Time, value.Date.GetValueOrDefault().ToUniversalTime());
+			o.Add(Responder, value.Responder?.ToString());
+			o.Add(Time, value.Date?.ToUniversalTime());
 			o.Add(Hidden, value.IsHidden);
 		}
 
@@ -33,7 +33,7 @@ namespace com.obrovan.agri.Serializer.Services.Labels.Domain
 			return new ResponderItem
 			{
 				Id = data[Id].ToObject<int>(),
-				Responder = new Responder(data[Responder].ToObject<string>()),
+				Responder = data[Responder].ToObject<string>() is string responder ? new Responder(responder) : null,
 				Date = data[Time].ToObject<DateTime?>()?.ToLocalTime(),
 				IsHidden = data[Hidden].ToObject<bool>()
 			};
