@@ -82,6 +82,7 @@ namespace Tests
             "VU2018622??????1007                7???????????????20240301",
             "VC2018623     21002               221022           ????????",
             "VN2018621     11001           ?????????????????????????????",
+            "VU2018620     91009           ?????????????????????????????",
             "DN20186300201896060002018121500020006404000201695080002000420800020174308000900058020",
             "VN201863     11001              2202203012025021520261201 2",
             "VN201863     51005              120240101??????????????????",
@@ -97,7 +98,8 @@ namespace Tests
             var reader = new AdisMsReader(_services, _licences, _state);
 
             Assert.True(reader.Import(PathOf("tau_ms.2"), Cows()));
-            // synchronisation: departure of cow 3, a new cow 7, cow 2 renumbered to 22; the normal line is not one
+            // synchronisation: departure of cow 3, a new cow 7, cow 2 renumbered to 22; the normal line and the
+            // one of code 0 are none
             Assert.True(Called("livestock.remove_animal [103]"));
             Assert.True(Called("livestock.add_animal", "\"number\":7,", "\"responder_1\":\"1007\"", "\"group_id\":3,"));
             Assert.True(Called("livestock.modify_animal", "\"id\":102,", "\"number\":22,", "\"responder_1\":\"1022\""));
@@ -139,7 +141,7 @@ namespace Tests
         public void MsFileWithAnEarlierHeatReplacesTheUnitsLaterHeat()
         {
             // cow 1's heat of 2025-04-20 gives way to the file's 2025-04-01, on a unit of its own that keeps the removal
-            File.WriteAllLines(PathOf("tau_ms.2"), new[] { MsFile[0], MsFile[1], MsFile[7], "VN201863     11001              2202203012025021520250401 2", "ZN" });
+            File.WriteAllLines(PathOf("tau_ms.2"), new[] { MsFile[0], MsFile[1], MsFile[8], "VN201863     11001              2202203012025021520250401 2", "ZN" });
             using (var unit = new UnitFixture())
             using (var services = new ServiceManager { DWebChannel = unit.Connect() })
             {
@@ -204,6 +206,8 @@ namespace Tests
             var prc = Lines("tau_prc.2");
             Assert.Equal(3, prc.Count(l => l.StartsWith("VN201863")));
             Assert.Contains(prc, l => l.StartsWith("VN201863     11001") && l.Contains("20250420"));
+            // weights are asked for, and the unit keeps none: the definition without lines
+            Assert.Equal("DN20186700201896060002002730800020159506000200278040", prc[prc.Length - 2]);
         }
 
         [Fact]
@@ -216,17 +220,23 @@ namespace Tests
                 "2,1002,1,20210505,20251001,,,,1,,,2002",
                 "4,1004,1,20240101,,,,,,,",
                 "5,10A5,1,20240101,,,,,,,",
+                ",1009,1,20240101,,,,,,,",
             });
             var cows = Cows();
+            var logged = File.Exists(PathOf(Logger.OutFileLog)) ? File.ReadAllText(PathOf(Logger.OutFileLog)).Length : 0;
 
             Assert.True(new CsvAnimalReader(_services, _licences, _state).Import(PathOf("animals.csv"), cows));
+            var log = File.ReadAllText(PathOf(Logger.OutFileLog)).Substring(logged);
             Assert.True(Called("livestock.modify_animal", "\"id\":101,", "\"group_id\":2,"));
             Assert.True(Called("livestock.add_animal", "\"number\":4,", "\"responder_1\":\"1004\""));
             // the line with the bad responder is refused; cow 3 is not in the file and goes
             Assert.False(Called("livestock.add_animal", "\"number\":5,"));
             Assert.True(Called("livestock.remove_animal [103]"));
             Assert.False(Called("livestock.remove_animal [102]"));
-            Assert.Contains("10A5", File.ReadAllText(PathOf(Logger.OutFileLog)));
+            Assert.Contains("10A5", log);
+            // a line without a cow number is an invalid cow, not a line that could not be read
+            Assert.False(Called("livestock.add_animal", "\"responder_1\":\"1009\""));
+            Assert.Contains("Cow has invalid number -1", log);
 
             Assert.True(new CsvResponderWriter(_services, _licences, _state).Export(PathOf("responders.csv"), cows));
             Assert.Equal(new[] { "1001,1,?,?", "1002,2,?,?", "1003,3,?,?" }, Lines("responders.csv"));
@@ -251,11 +261,11 @@ namespace Tests
         public void WritesActivity()
         {
             Assert.True(new CsvActivityWriter(_services, _licences, _state).Export(PathOf("activity.csv"), Cows()));
-            // realtime activity, oldest first, then the two-hourly readings as the unit gives them
+            // realtime activity, then the two-hourly readings, each oldest first and stamped with the newest
             Assert.Equal(new[]
             {
                 $"A,1,1001,{Stamp(Local(17, 6))},3.5,2.5,1.5,",
-                $"A,1,1001,{Stamp(Local(17, 4))},0.5,1.5,2.5,",
+                $"A,1,1001,{Stamp(Local(17, 8))},2.5,1.5,0.5,",
             }, Lines("activity.csv"));
         }
 
@@ -279,6 +289,19 @@ namespace Tests
             var imperial = Lines("milking.csv");
             Assert.Equal($"M,1,{Stamp(Local(16, 5))},27.6,100.4,7.72,3.94,3", imperial[0]);
             Assert.Equal(3, imperial.Length);
+
+            // a decimal comma where the program runs does not reach the file
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nl-NL");
+            try
+            {
+                Assert.True(new CsvMilkingWriter(_services, _licences, _state, false, false).Export(PathOf("milking.csv"), Cows()));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal($"M,1,{Stamp(Local(16, 5))},12.5,38.0,3.50,1.79,3", Lines("milking.csv")[0]);
         }
 
         [Fact]

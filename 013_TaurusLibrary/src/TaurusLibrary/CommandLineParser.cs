@@ -161,7 +161,7 @@ namespace TaurusLibrary
                 "Import external list file",
                 (parser, args, index) =>
                             {
-                                parser.ExternalListNumber = Convert.ToInt16(args[index]);
+                                parser.ExternalListNumber = Convert.ToInt32(args[index]);
                                 parser.ExternalListFilename = args[index + 1];
                             }, "list number", "filename"),
             new CommandLineOption("delpro_directory",

@@ -68,7 +68,10 @@ namespace TaurusLibrary
                     _serviceManager.LivestockService.RemoveAnimal(pair.Value.AnimalID);
                     Logger.Info("Removed cow {0} because it was not in the file", pair.Value.UserNumber);
                 }
-                catch (Exception) { }
+                catch (Exception e)
+                {
+                    Logger.Error(e, "Could not remove cow {0}, which is not in the file", pair.Value.UserNumber);
+                }
             }
         }
 

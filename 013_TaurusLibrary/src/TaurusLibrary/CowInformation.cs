@@ -61,7 +61,7 @@ namespace TaurusLibrary
             var pieces = line.Split(',');
             var cow = new CowInformation
             {
-                UserNumber = Csv.CsvHelper.GetInt(pieces, 0).Value,
+                UserNumber = Csv.CsvHelper.GetInt(pieces, 0) ?? -1,
                 Responder = Csv.CsvHelper.GetResponder(pieces, 1),
                 Group = Csv.CsvHelper.GetInt(pieces, 2),
                 BirthDate = Csv.CsvHelper.GetDate(pieces, 3),

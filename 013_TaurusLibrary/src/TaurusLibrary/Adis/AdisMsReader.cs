@@ -165,7 +165,14 @@ namespace TaurusLibrary.Adis
                     var info = new SynchronizeInformation();
                     info.Parse(adisEvent, responder, newResponder);
                     var syncCode = AdisHelper.GetData<int>(adisEvent, DdiConstant.SyncCode);
-                    sortedEvents[syncCode].Add(info);
+                    if (sortedEvents.TryGetValue(syncCode, out var infos))
+                    {
+                        infos.Add(info);
+                    }
+                    else
+                    {
+                        Logger.Warn("Unknown synchronization code {0}", syncCode);
+                    }
                 }
             }
 
@@ -257,6 +264,7 @@ namespace TaurusLibrary.Adis
             catch (Exception e)
             {
                 Logger.Error(e, "Could not create cow");
+                return;
             }
 
             cow.UserNumber = info.NewNumber;

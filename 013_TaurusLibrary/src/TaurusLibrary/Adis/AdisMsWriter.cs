@@ -120,9 +120,8 @@ namespace TaurusLibrary.Adis
                 Responder responder = cow.GetResponder(1);
                 if (responder != null)
                     e.SetData(DdiConstant.Responder2Option, responder.ToString());
-                if (LicenseManager.HasFeeding)
+                if (LicenseManager.HasFeeding && animalFeedPlans.TryGetValue(cow.AnimalID, out int planId))
                 {
-                    int planId = animalFeedPlans[cow.AnimalID];
                     e.SetData(DdiConstant.FeedPlanId, planId);
                 }
                 adisFile.AddEvent(e);
@@ -141,15 +140,17 @@ namespace TaurusLibrary.Adis
                 var settings = ServiceManager.FeedSettingsService.GetAnimalFeedSettings(cow.AnimalID);
                 if (settings != null)
                 {
-                    foreach (var key in settings.FixedAmounts.Keys)
+                    // One line a feed type: its total over the locations, and the parlour's part of it, as the
+                    // reader takes them apart again.
+                    foreach (var feedType in settings.FixedAmounts.Keys.Select(key => key.Item2).Distinct())
                     {
                         float feedInParlour = 0;
-                        float feed = settings.FixedAmounts[key] / 1000.0f; // from gram to kg
-                        if (LicenseManager.HasFeedInParlour && key.Item1 == com.obrovan.agri.feeding.FeedingLocationCategory.MILK_PARLOUR)
-                            feedInParlour = feed;
+                        float feed = settings.FixedAmounts.Where(pair => pair.Key.Item2.Equals(feedType)).Sum(pair => pair.Value) / 1000.0f; // from gram to kg
+                        if (LicenseManager.HasFeedInParlour && settings.FixedAmounts.TryGetValue(Tuple.Create(com.obrovan.agri.feeding.FeedingLocationCategory.MILK_PARLOUR, feedType), out int parlour))
+                            feedInParlour = parlour / 1000.0f;
                         AdisEvent e = def.CreateAdisEvent();
                         e.SetData(DdiConstant.CowNumber, cow.UserNumber);
-                        e.SetData(DdiConstant.FeedTypeNumber, key.Item2.Number);
+                        e.SetData(DdiConstant.FeedTypeNumber, feedType.Number);
                         e.SetData(DdiConstant.FeedTotal, feed);
                         e.SetData(DdiConstant.FeedParlorTotal, feedInParlour);
                         adisFile.AddEvent(e);

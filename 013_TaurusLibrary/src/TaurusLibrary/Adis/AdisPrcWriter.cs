@@ -269,6 +269,14 @@ namespace TaurusLibrary.Adis
                     }
                 }
             } //End Write milk definition
+
+            // Write Weight definition; the unit keeps no weights, so the definition has no lines
+            if (_requestedEvents.Any(x => x.EventNumber == (int) DdiConstant.WeightDefinition))
+            {
+                adisRequest = _requestedEvents.Single(x => x.EventNumber == (int) DdiConstant.WeightDefinition);
+                CurrentState.SetState(State.WriteWeight);
+                WriteWeightHeader(adisFile, adisRequest);
+            } //End Write weight definition
         }
 
         private void WriteTaurusHeader(IAdisFile adisFile)
@@ -278,7 +286,7 @@ namespace TaurusLibrary.Adis
             int feedCyclesPerDay = 0;
             TimeSpan feedStartTime = new TimeSpan(DateTime.Now.Hour, DateTime.Now.Minute, 0);
 
-            if (LicenseManager.HasMilking)
+            if (LicenseManager.HasFeeding)
             {
                 try
                 {
@@ -322,15 +330,13 @@ namespace TaurusLibrary.Adis
             // Check if requested event is not a feed def
             if (!AdisHelper.Contains(requestedEvent, DdiConstant.CowNumber) ||
                 !AdisHelper.Contains(requestedEvent, DdiConstant.FeedTypeNumber) ||
-                !AdisHelper.Contains(requestedEvent, DdiConstant.FeedTotal))
+                !AdisHelper.Contains(requestedEvent, DdiConstant.FeedTotal) ||
+                !AdisHelper.Contains(requestedEvent, DdiConstant.FeedBalance) &&
+                !AdisHelper.Contains(requestedEvent, DdiConstant.FeedBalanceTotal))
             {
-                if (!AdisHelper.Contains(requestedEvent, DdiConstant.FeedBalance) &&
-                    !AdisHelper.Contains(requestedEvent, DdiConstant.FeedBalanceTotal))
-                {
-                    Logger.Warn(
-                        "WriteFeedHeader; Not all of the required events (201896, 201859, 201828 and (201831 or 201856)) are requested");
-                    return null;
-                }
+                Logger.Warn(
+                    "WriteFeedHeader; Not all of the required events (201896, 201859, 201828 and (201831 or 201856)) are requested");
+                return null;
             }
 
             AdisDefinition adisDefinition = new AdisDefinition((int) DdiConstant.FeedingDefinition,
@@ -351,18 +357,41 @@ namespace TaurusLibrary.Adis
             if (!AdisHelper.Contains(requestedEvent, DdiConstant.CowNumber) ||
                 !AdisHelper.Contains(requestedEvent, DdiConstant.MilkYieldDate) ||
                 !AdisHelper.Contains(requestedEvent, DdiConstant.MilkYieldTime) ||
-                !AdisHelper.Contains(requestedEvent, DdiConstant.MilkYield))
+                !AdisHelper.Contains(requestedEvent, DdiConstant.MilkYield) ||
+                !AdisHelper.Contains(requestedEvent, DdiConstant.MilkYieldTotal) &&
+                !AdisHelper.Contains(requestedEvent, DdiConstant.LactationProcedure))
             {
-                if (!AdisHelper.Contains(requestedEvent, DdiConstant.MilkYieldTotal) &&
-                    !AdisHelper.Contains(requestedEvent, DdiConstant.LactationProcedure))
-                {
-                    Logger.Warn(
-                        "WriteMilkHeader; Not all of the required events (201896, 201729, 202513, 200488 and (201592 or 201897)) are requested");
-                    return null;
-                }
+                Logger.Warn(
+                    "WriteMilkHeader; Not all of the required events (201896, 201729, 202513, 200488 and (201592 or 201897)) are requested");
+                return null;
             }
 
             AdisDefinition adisDefinition = new AdisDefinition((int) DdiConstant.MilkingDefinition,
+                global::Adis.LineStatus.Normal);
+            foreach (ColumnDefinition columnDefinition in requestedEvent.ColumnDefinitions)
+            {
+                adisDefinition.AddDdi(columnDefinition.Ddi, columnDefinition.Length, columnDefinition.Resolution);
+            }
+
+            adisFile.AddDefinition(adisDefinition);
+
+            return adisDefinition;
+        }
+
+        private static AdisDefinition WriteWeightHeader(IAdisFile adisFile, AdisRequest requestedEvent)
+        {
+            // Check if requested event is not a weight def
+            if (!AdisHelper.Contains(requestedEvent, DdiConstant.CowNumber) ||
+                !AdisHelper.Contains(requestedEvent, DdiConstant.WeightDate) ||
+                !AdisHelper.Contains(requestedEvent, DdiConstant.WeightTime) ||
+                !AdisHelper.Contains(requestedEvent, DdiConstant.Weight))
+            {
+                Logger.Warn(
+                    "WriteWeightHeader; Not all of the required events (201896, 200273, 201595, 200278) are requested");
+                return null;
+            }
+
+            AdisDefinition adisDefinition = new AdisDefinition((int) DdiConstant.WeightDefinition,
                 global::Adis.LineStatus.Normal);
             foreach (ColumnDefinition columnDefinition in requestedEvent.ColumnDefinitions)
             {

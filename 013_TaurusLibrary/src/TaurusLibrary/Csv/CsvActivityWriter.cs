@@ -41,6 +41,7 @@ namespace TaurusLibrary.Csv
 			WriteData(writer, cow, dataActivities);
 
 			var restingActivities = ServiceManager.ActivityService.GetLactivatorData(cow.AnimalID, LactivatorActivityTypes.INTIME);
+			restingActivities.Reverse();
 			if (restingActivities.Count > 12)
 			{
 				restingActivities.RemoveRange(0, restingActivities.Count - 12);

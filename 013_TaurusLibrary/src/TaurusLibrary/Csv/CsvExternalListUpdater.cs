@@ -73,14 +73,14 @@ namespace TaurusLibrary.Csv
 			while (!reader.EndOfStream)
 			{
 				var fields = (reader.ReadLine() ?? string.Empty).Split(',');
-				if (fields.Length >= 2)
+				if (fields.Length >= 2 && fields[0].Length > 0 && int.TryParse(fields[1], out var number))
 				{
 					var key = char.ToUpper(fields[0][0]);
 					if (!result.ContainsKey(key))
 					{
 						result[key] = new List<int>();
 					}
-					result[key].Add(Convert.ToInt32(fields[1]));
+					result[key].Add(number);
 				}
 			}
 			return result;

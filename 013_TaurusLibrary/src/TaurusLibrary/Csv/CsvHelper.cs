@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using com.obrovan.agri.identifier;
 
@@ -18,7 +19,8 @@ namespace TaurusLibrary.Csv
         public static float GetFloat(string[] row, int index)
         {
             string s = GetString(row, index);
-            return s == null ? -1 : Convert.ToSingle(s);
+            float result;
+            return s != null && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out result) ? result : -1;
         }
 
         public static Responder GetResponder(string[] row, int index)
@@ -41,12 +43,18 @@ namespace TaurusLibrary.Csv
         public static DateTime? GetDate(string[] row, int index)
         {
             string s = GetString(row, index);
-            if (s == null || Convert.ToInt32(s) == 0)
+            int number;
+            if (s == null || int.TryParse(s, out number) && number == 0)
                 return null;
+            if (s.Length != 8 || !int.TryParse(s, out number))
+            {
+                Logger.Error("Could not get date from `{0}'", s);
+                return null;
+            }
             int year = Convert.ToInt32(s.Substring(0, 4));
             int month = Convert.ToInt32(s.Substring(4, 2));
             int day = Convert.ToInt32(s.Substring(6, 2));
-            if (year == 0 || month == 0 || day == 0)
+            if (year == 0 || month == 0 || day == 0 || month > 12 || day > DateTime.DaysInMonth(year, month))
             {
                 Logger.Error("Could not get date from `{0}'", s);
                 return null;

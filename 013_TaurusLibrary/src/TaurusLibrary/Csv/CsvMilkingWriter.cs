@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using com.obrovan.agri.services.livestock;
 using com.obrovan.agri.services.milking;
@@ -67,18 +68,18 @@ namespace TaurusLibrary.Csv
             }
             writer.Write(",");
             float yield = _pounds ? GramToPounds(milking.MilkYield) : milking.MilkYield / 1000.0f;
-            writer.Write(yield.ToString("F1"));
+            writer.Write(yield.ToString("F1", CultureInfo.InvariantCulture));
             writer.Write(",");
             float temp = _fahrenheit ? CelsiusToFahrenheit(milking.Temperature) : milking.Temperature;
-            writer.Write(temp.ToString("F1"));
+            writer.Write(temp.ToString("F1", CultureInfo.InvariantCulture));
             writer.Write(",");
             float avg_speed = _pounds ? GramToPounds(milking.MaxMilkSpeed * 10) : milking.MaxMilkSpeed / 100.0f;
-            writer.Write(avg_speed.ToString("F2"));
+            writer.Write(avg_speed.ToString("F2", CultureInfo.InvariantCulture));
             writer.Write(",");
             if (milking.MilkTime > 0)
             {
                 float max_speed = yield / (milking.MilkTime / 60.0f);
-                writer.Write(max_speed.ToString("F2"));
+                writer.Write(max_speed.ToString("F2", CultureInfo.InvariantCulture));
             }
             writer.Write(",");
             writer.Write(milking.MilkPlace);

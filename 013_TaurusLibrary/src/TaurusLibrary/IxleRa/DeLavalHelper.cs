@@ -24,6 +24,10 @@ namespace TaurusLibrary.IxleRa
             {
                 Logger.Warn("External process ISO32.exe does not exist in {0}", directory);
             }
+            finally
+            {
+                proc.Dispose();
+            }
         }
     }
 }
