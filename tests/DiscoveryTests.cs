@@ -112,6 +112,25 @@ namespace Tests
                     Assert.Equal("uuid:" + Udn, taurus.GetValue("udn"));
                     Assert.Equal("Test farm", taurus.GetValue("friendlyNameUPnP"));
                 }
+                using (var taurus = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    // saved before the unit got its name and address
+                    taurus.SetValue("friendlyNameUPnP", "Old name");
+                    taurus.SetValue("url", "http://127.0.0.1:1/");
+                }
+
+                // The saved unit, found again, is saved with what it answers now.
+                OnSettingsDialog(control =>
+                {
+                    var devices = Field<ComboBox>(control, "comboBoxVelosDevices");
+                    Assert.True(UnitFixture.WaitFor(() => (bool)control.Invoke(new Func<bool>(() =>
+                        devices.Items.OfType<VelosDeviceItem>().Any(d => d.Udn == "uuid:" + Udn && d.Online))), 5000));
+                });
+                using (var taurus = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Obrovan\Taurus"))
+                {
+                    Assert.Equal("Test farm", taurus.GetValue("friendlyNameUPnP"));
+                    Assert.Equal(unit.Unit.Url.ToString(), taurus.GetValue("url"));
+                }
 
                 // The next start, without a URL on the command line, finds the unit and connects.
                 var calls = unit.Unit.Calls.Count;

@@ -44,6 +44,7 @@ namespace Tests
             Assert.Contains("Connected.", output);
             Assert.Contains("WARN: No API location license", output);
             Assert.DoesNotContain("Done.", output);
+            Assert.Null(TaurusLibrary.ServiceManager.Current.DWebChannel);
             Assert.DoesNotContain(_unit.Unit.Calls.Skip(calls), c => c.Contains(".get_groups") || c.Contains(".modify_") || c.Contains(".add_") || c.Contains(".remove_"));
         }
 

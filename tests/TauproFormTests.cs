@@ -56,6 +56,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ComponentRunsAJobAgainOnceTheLastHasEnded()
+        {
+            // moving responders is the one job without a licence check of the program's own
+            TaurusLibrary.ServiceManager.Current.DWebChannel = _unit.Connect();
+            var taurus = new Taupro.Taurus(new System.ComponentModel.Container());
+            var moved = _unit.Unit.Calls.Count(c => c.StartsWith("livestock.modify_animal"));
+
+            taurus.ExecuteMoveResponder();
+            Assert.True(UnitFixture.WaitFor(() => !taurus.IsRunning, 10000));
+            taurus.ExecuteMoveResponder();
+            Assert.True(UnitFixture.WaitFor(() => !taurus.IsRunning, 10000));
+            Assert.Equal(moved + 6, _unit.Unit.Calls.Count(c => c.StartsWith("livestock.modify_animal")));
+        }
+
+        [Fact]
         public void HiddenFormShowsNoWindow()
         {
             var (status, visible) = RunForm(Login.Concat(new[] { "/hide" }).ToArray(), "No API location license");

@@ -35,14 +35,20 @@ namespace TauproCmd
             }
             Console.WriteLine("Connected.");
             _executor = new CommandExecutor(ServiceManager.Current, _licenses, _parser, new CurrentState());
-            ExecuteReadCsvFile();
-            ExecuteReadMsFile();
-            ExecuteDump();
-            ExecuteGenerateMs();
-            ExecuteExternalList();
-            ExecuteDeLavalFile();
-            ExecuteMoveResponder();
-            Dispose();
+            try
+            {
+                ExecuteReadCsvFile();
+                ExecuteReadMsFile();
+                ExecuteDump();
+                ExecuteGenerateMs();
+                ExecuteExternalList();
+                ExecuteDeLavalFile();
+                ExecuteMoveResponder();
+            }
+            finally
+            {
+                Dispose();
+            }
             Console.WriteLine("Done.");
         }
 

@@ -221,15 +221,15 @@ namespace TaurusLib
                             _externalList = args[i + 1] + " " + args[i + 2];
                         }
                     }
-                    if (args[i].ToLower() == "/user")
+                    if (args[i].ToLower() == "/user" && i < args.Length - 1)
                     {
                         _username = args[++i];
                     }
-                    if (args[i].ToLower() == "/password")
+                    if (args[i].ToLower() == "/password" && i < args.Length - 1)
                     {
                         _password = args[++i];
                     }
-                    if (args[i].ToLower() == "/url")
+                    if (args[i].ToLower() == "/url" && i < args.Length - 1)
                     {
                         _velosUrl = new Uri(args[++i]);
                     }

@@ -76,7 +76,7 @@ namespace TaurusLib
 
             Responder2Option = false;
             AdisErrorLine = adisEvent.ToAdisErrorString();
-            PregnancyCheckDate = adisEvent.GetData<DateTime>(351141);
+            PregnancyCheckDate = adisEvent.GetData<DateTime?>(351141);
             PregnancyState = 0;
             if (pregnancyState == 0)
             {
@@ -192,22 +192,25 @@ namespace TaurusLib
         {
             List<CowInformation> result = new List<CowInformation>();
             string line = "";
-            try
+            line = csvFile.ReadLine();
+            while (line != null)
             {
-                line = csvFile.ReadLine();
-                while (line != null)
+                try
                 {
                     CowInformation cowInformation = new CowInformation();
                     cowInformation.ParseCsv(line);
-                    result.Add(cowInformation);
+                    if (cowInformation.IsValid)
+                    {
+                        result.Add(cowInformation);
+                    }
                     animals.Remove(cowInformation.Number);
-
-                    line = csvFile.ReadLine();
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log("Line " + line + " contains an error. " + ex.Message, LogLevel.Error);
+                catch (Exception ex)
+                {
+                    Logger.Log("Line " + line + " contains an error. " + ex.Message, LogLevel.Error);
+                }
+
+                line = csvFile.ReadLine();
             }
             return result;
         }

@@ -186,7 +186,7 @@ namespace TaurusLib
         {
             if (cowInformation.Responder == null)
             {
-                return false;
+                return isAnimalChanged;
             }
 
             if (ResponderChanged(cow.GetResponder(0), cowInformation.Responder))
@@ -198,7 +198,7 @@ namespace TaurusLib
             if (cowInformation.Responder2Option && ResponderChanged(cow.GetResponder(1), cowInformation.Responder2))
             {
                 isAnimalChanged = true; // Animal responder has been changed.
-                if ("0".Equals(cowInformation.Responder2.Value))
+                if (cowInformation.Responder2 == null || "0".Equals(cowInformation.Responder2.Value))
                 {
                     cow.SetResponder(1, null);
                 }
@@ -723,7 +723,7 @@ namespace TaurusLib
             catch (Exception ex)
             {
                 Logger.LogAdis(cowInformation.AdisErrorLine);
-                Logger.Log("Error creating animal " + cow.UserNumber + " " + cow.GetResponder(0).Value + " " + ex.Message, LogLevel.Warning);
+                Logger.Log("Error creating animal " + cow.UserNumber + " " + cow.GetResponder(0)?.Value + " " + ex.Message, LogLevel.Warning);
             }
         }
 

@@ -376,13 +376,11 @@ namespace TaurusLib
         }
         private AdisDefinition WriteFeedHeader(IAdisFile adisFile, AdisRequest requestedEvent)
         {
-            if (!requestedEvent.Contains(201896) || !requestedEvent.Contains(201859) || !requestedEvent.Contains(201828))
+            if (!requestedEvent.Contains(201896) || !requestedEvent.Contains(201859) || !requestedEvent.Contains(201828)
+                || !requestedEvent.Contains(201831) && !requestedEvent.Contains(201856)) // 201831 == 13.1 201856 == 13.2
             {
-                if (!requestedEvent.Contains(201831) && !requestedEvent.Contains(201856)) // 201831 == 13.1 201856 == 13.2
-                {
-                    Logger.Log("WriteFeedHeader(), Not all of the required events (201896, 201859, 201828 and (201831 or 201856) ) are requested.", LogLevel.Warning);
-                    return null;
-                }
+                Logger.Log("WriteFeedHeader(), Not all of the required events (201896, 201859, 201828 and (201831 or 201856) ) are requested.", LogLevel.Warning);
+                return null;
             }
 
 
@@ -397,13 +395,11 @@ namespace TaurusLib
         }
         private AdisDefinition WriteMilkHeader(AdisFile adisFile, AdisRequest requestedEvent)
         {
-            if (!requestedEvent.Contains(201896) || !requestedEvent.Contains(201729) || !requestedEvent.Contains(202513) || !requestedEvent.Contains(200488))
+            if (!requestedEvent.Contains(201896) || !requestedEvent.Contains(201729) || !requestedEvent.Contains(202513) || !requestedEvent.Contains(200488)
+                || !requestedEvent.Contains(201592) && !requestedEvent.Contains(201897)) // 201592 == 13.0 201897 == 13.1a 
             {
-                if (!requestedEvent.Contains(201592) && !requestedEvent.Contains(201897)) // 201592 == 13.0 201897 == 13.1a 
-                {
-                    Logger.Log("WriteMilkHeader(), Not all of the required events (201896, 201729, 202513, 200488 and (201592 or 201897) ) are requested.", LogLevel.Warning);
-                    return null;
-                }
+                Logger.Log("WriteMilkHeader(), Not all of the required events (201896, 201729, 202513, 200488 and (201592 or 201897) ) are requested.", LogLevel.Warning);
+                return null;
             }
 
 

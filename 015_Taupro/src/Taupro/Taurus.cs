@@ -27,7 +27,7 @@ namespace Taupro
 
 	    public bool IsRunning
 	    { 
-			get { return _runningThread != null; }
+			get { return _runningThread != null && _runningThread.IsAlive; }
 	    }
 
 	    public bool IsGea()

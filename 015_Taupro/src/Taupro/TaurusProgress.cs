@@ -64,7 +64,7 @@ namespace Taupro
             get { return _currentIndex; }
             set
             {
-                if (_currentIndex.HasValue && value.HasValue || _currentIndex.Value != value.Value)
+                if (_currentIndex != value)
                 {
                     _currentIndex = value;
                     FireChangedEventForProgressCounter();

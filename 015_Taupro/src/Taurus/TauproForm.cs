@@ -256,7 +256,9 @@ namespace Taurus
       // The callback runs on a thread-pool thread, which is why CloseForm marshals to the UI
       // thread.
       var t = new System.Threading.Timer(state => CloseForm());
-      // The field keeps a reference to the timer so it stays alive until it fires.
+      // The field keeps a reference to the timer so it stays alive until it fires; an earlier one is
+      // released.
+      _closeTimer?.Dispose();
       _closeTimer = t;
       // A due time of 60000 ms with period 0 fires the callback once only.
       t.Change(secondsToWait * 1000, 0);
@@ -315,17 +317,20 @@ namespace Taurus
 
     private void linkLabelSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      FormSettings form=new FormSettings();
       // Shown modally, so the main window waits until the settings dialog closes.
-      form.ShowDialog();
+      using (FormSettings form=new FormSettings())
+      {
+        form.ShowDialog();
+      }
     }
 
     private void TauproForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-      // Both are disposed here when the form closes, whether it closes from Done, the timer or
+      // All are disposed here when the form closes, whether it closes from Done, the timer or
       // the user.
       taurus1.Dispose();
       _velosConnection.Dispose();
+      _closeTimer?.Dispose();
     }
   }
 }

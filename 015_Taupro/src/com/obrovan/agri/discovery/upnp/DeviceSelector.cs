@@ -21,7 +21,7 @@ namespace com.obrovan.agri.discovery.upnp
             {
                 VelosDeviceItem item = this.Items[e.Index] as VelosDeviceItem;
                 System.Drawing.SizeF rect = e.Graphics.MeasureString(item.FriendlyName, e.Font);
-                e.Graphics.DrawString(item.FriendlyName, e.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Black), e.Bounds.Left, e.Bounds.Top + 2);
+                e.Graphics.DrawString(item.FriendlyName, e.Font, System.Drawing.Brushes.Black, e.Bounds.Left, e.Bounds.Top + 2);
                 item.DrawState(e, rect.Width);
             }
             base.OnDrawItem(e);
@@ -53,12 +53,12 @@ namespace com.obrovan.agri.discovery.upnp
         {
             if (this.Online)
             {
-                e.Graphics.DrawString("(online)", e.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Green), e.Bounds.Left + offSet + 5, e.Bounds.Top + 2);
+                e.Graphics.DrawString("(online)", e.Font, System.Drawing.Brushes.Green, e.Bounds.Left + offSet + 5, e.Bounds.Top + 2);
                 
             }
             else
             {
-                e.Graphics.DrawString("(offline)", e.Font, new System.Drawing.SolidBrush(System.Drawing.Color.Red), e.Bounds.Left + offSet + 5, e.Bounds.Top + 2);
+                e.Graphics.DrawString("(offline)", e.Font, System.Drawing.Brushes.Red, e.Bounds.Left + offSet + 5, e.Bounds.Top + 2);
             }
         }
 

@@ -133,6 +133,8 @@ namespace com.obrovan.agri.discovery.upnp
             if (string.Equals(device.Udn, _selectedUdn))
             {
                 comboBoxVelosDevices.SelectedItem = updated;
+                // The item may already be the selected one, updated in place: its values are copied again.
+                comboBoxVelosDevices_SelectedIndexChanged(comboBoxVelosDevices, EventArgs.Empty);
             }
 
             // workaround to trigger repaint after updating combobox
