@@ -53,17 +53,17 @@ namespace com.obrovan.agri.activity
 		{
 			if (obj is Heatdetector)
 			{
-				Heatdetector l_zero = (Heatdetector)obj;
-				if (m_animalID == l_zero.AnimalID)
-					if (m_lastReset.Equals(l_zero.LastReset) || m_lastReset == l_zero.LastReset)
-						if (m_numberOfVisits == l_zero.NumberOfVisits)
-							if (m_totalVisitingtime == l_zero.m_totalVisitingtime)
-								if (m_prevHrv == l_zero.PreviousHrv)
-									if (m_currHrv == l_zero.CurrentHrv)
-										if (m_prevRollAvgHrv == l_zero.PreviousRollAvgHrv)
-											if (m_currRollAvgHrv == l_zero.CurrentRollAvgHrv)
-												if (m_prevAttention == l_zero.PreviousAttention)
-													if (m_currAttention == l_zero.Attention)
+				Heatdetector other = (Heatdetector)obj;
+				if (m_animalID == other.AnimalID)
+					if (m_lastReset.Equals(other.LastReset) || m_lastReset == other.LastReset)
+						if (m_numberOfVisits == other.NumberOfVisits)
+							if (m_totalVisitingtime == other.m_totalVisitingtime)
+								if (m_prevHrv == other.PreviousHrv)
+									if (m_currHrv == other.CurrentHrv)
+										if (m_prevRollAvgHrv == other.PreviousRollAvgHrv)
+											if (m_currRollAvgHrv == other.CurrentRollAvgHrv)
+												if (m_prevAttention == other.PreviousAttention)
+													if (m_currAttention == other.Attention)
 														return true;
 				return false;
 			}
@@ -75,8 +75,7 @@ namespace com.obrovan.agri.activity
 		{
 			if (obj is Heatdetector)
 			{
-				Heatdetector l_zero = (Heatdetector)obj;
-				return EqualsIgnoreTimestamp(l_zero);
+				return EqualsIgnoreTimestamp(obj);
 			}
 
 			return false;

@@ -37,15 +37,15 @@ namespace com.obrovan.agri.activity
 		{
 			if (obj is LactivatorActivity)
 			{
-				LactivatorActivity l_zero = (LactivatorActivity)obj;
-				if (m_animalid == l_zero.m_animalid)
-					if (m_periodDateTime.Equals(l_zero.PeriodDateTime) || m_periodDateTime == l_zero.PeriodDateTime)
-						if (m_periodNo == l_zero.PeriodNumber)
-							if (m_counterValue == l_zero.CounterValue)
-								if (m_Xfactor == l_zero.XFactor)
-									if (m_attention == l_zero.Attention)
-										if (m_groupId == l_zero.GroupId)
-											if (m_XFactorGroupCorrection.Equals(l_zero.XFactorGroupCorrection) || m_XFactorGroupCorrection == l_zero.XFactorGroupCorrection)
+				LactivatorActivity other = (LactivatorActivity)obj;
+				if (m_animalid == other.m_animalid)
+					if (m_periodDateTime.Equals(other.PeriodDateTime) || m_periodDateTime == other.PeriodDateTime)
+						if (m_periodNo == other.PeriodNumber)
+							if (m_counterValue == other.CounterValue)
+								if (m_Xfactor == other.XFactor)
+									if (m_attention == other.Attention)
+										if (m_groupId == other.GroupId)
+											if (m_XFactorGroupCorrection.Equals(other.XFactorGroupCorrection) || m_XFactorGroupCorrection == other.XFactorGroupCorrection)
 												return true;
 				return false;
 			}

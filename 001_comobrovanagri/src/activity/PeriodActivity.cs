@@ -24,7 +24,7 @@ namespace com.obrovan.agri.activity
 		private Int16 m_activityB;
 		private Byte m_periodPointer;
 		private DateTime m_timestamp = new DateTime(1970, 01, 01);
-		private Int16[] m_activity = new Int16[14];
+		private Int16[] m_activity = new Int16[NUMBER_OF_PERIODS];
 		private Byte m_multiplier;
 
 		internal Int16[] Activity
@@ -70,12 +70,10 @@ namespace com.obrovan.agri.activity
 				time = time.AddHours(1.0D); // UITA Mantis #2376
 			}
 
-			DateTime periodTime = time;
-
 			PeriodActivityItem result = new PeriodActivityItem();
 			result.PeriodNo = (Int16)periodNo;
 			result.TimeStamp = this.TimeStamp;
-			result.PeriodTime = periodTime;
+			result.PeriodTime = time;
 			result.PeriodCounter = m_activity[iPeriodIndex - 1];
 
 			return result;
@@ -96,12 +94,12 @@ namespace com.obrovan.agri.activity
 		{
 			if (obj is PeriodActivity)
 			{
-				PeriodActivity l_zero = (PeriodActivity)obj;
-				if (m_animalid == l_zero.m_animalid)
-					if (m_activityA == l_zero.ActivityA)
-						if (m_activityB == l_zero.ActivityB)
-							if (m_activity == null ? l_zero.m_activity == null : l_zero.m_activity != null && m_activity.SequenceEqual(l_zero.m_activity))
-								if (m_periodPointer == l_zero.PeriodPointer)
+				PeriodActivity other = (PeriodActivity)obj;
+				if (m_animalid == other.m_animalid)
+					if (m_activityA == other.ActivityA)
+						if (m_activityB == other.ActivityB)
+							if (m_activity == null ? other.m_activity == null : other.m_activity != null && m_activity.SequenceEqual(other.m_activity))
+								if (m_periodPointer == other.PeriodPointer)
 									return true;
 				return false;
 			}
@@ -113,8 +111,8 @@ namespace com.obrovan.agri.activity
 		{
 			if (obj is PeriodActivity)
 			{
-				PeriodActivity l_zero = (PeriodActivity)obj;
-				return m_timestamp.Equals(l_zero.TimeStamp) && EqualsIgnoreTimestamp(l_zero);
+				PeriodActivity other = (PeriodActivity)obj;
+				return m_timestamp.Equals(other.TimeStamp) && EqualsIgnoreTimestamp(other);
 			}
 
 			return false;

@@ -29,8 +29,7 @@ namespace com.obrovan.agri.Serializer.Activity
             var ps = value.Activity;
             for (var index = 0; index < ps.Length; index++)
             {
-                var pp = ps[index];
-                o.Add($"{P}{index}", pp);
+                o.Add($"{P}{index}", ps[index]);
             }
             o.Add(Pointer, value.PeriodPointer);
             o.Add(Timestamp, value.TimeStamp.ToUniversalTime());

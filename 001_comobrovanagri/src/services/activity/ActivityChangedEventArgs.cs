@@ -25,7 +25,7 @@ namespace com.obrovan.agri.services.activity
             this.responder = responder;
 
             this.periodActivity = null;
-            switch ((ActivityType)this.Type)
+            switch (this.Type)
             {
                 case ActivityType.Period:
                     this.periodActivity = (PeriodActivity)activity;

@@ -98,13 +98,13 @@ namespace com.obrovan.agri.services.activity
             CLogger.Info(GetType(), "Activity event");
             if (ActivityChanged != null)
             {
-                ActivityChangedEvent de = (ActivityChangedEvent)evt;
+                ActivityChangedEvent activityEvent = (ActivityChangedEvent)evt;
 
-                ActivityChangedEventArgs n = new ActivityChangedEventArgs(de.Type, de.Responder, de.Activity);
+                ActivityChangedEventArgs args = new ActivityChangedEventArgs(activityEvent.Type, activityEvent.Responder, activityEvent.Activity);
 
                 CLogger.Info(GetType(), "Activity event fired");
 
-                ActivityChanged(this, n);
+                ActivityChanged(this, args);
             }
         }
     }

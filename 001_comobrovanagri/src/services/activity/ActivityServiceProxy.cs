@@ -42,16 +42,16 @@ namespace com.obrovan.agri.services.activity
 
         public List<Activity> getLactivatorData(int animalId)
         {
-            var un2 = getLactivatorData(animalId, LactivatorActivityTypes.NECK_REALTIME);
-            if (un2.Count > 0)
+            var neckRealtime = getLactivatorData(animalId, LactivatorActivityTypes.NECK_REALTIME);
+            if (neckRealtime.Count > 0)
             {
-                return un2;
+                return neckRealtime;
             }
 
-            var un4 = getLactivatorData(animalId, LactivatorActivityTypes.LEG_REALTIME);
-            if (un4.Count > 0)
+            var legRealtime = getLactivatorData(animalId, LactivatorActivityTypes.LEG_REALTIME);
+            if (legRealtime.Count > 0)
             {
-                return un4;
+                return legRealtime;
             }
 
             return getLactivatorData(animalId, LactivatorActivityTypes.INTIME);
