@@ -127,7 +127,7 @@ namespace com.obrovan.dweb.interfacing
 
 					System.Net.IPEndPoint iep1 = new System.Net.IPEndPoint(
 						Address,
-						(int)1054);
+						1054);
 
 					System.Net.Sockets.MulticastOption mcastOption;
 					mcastOption = new System.Net.Sockets.MulticastOption(
@@ -138,13 +138,13 @@ namespace com.obrovan.dweb.interfacing
 
 					System.Net.IPEndPoint locIEPHost = new System.Net.IPEndPoint(
 						IPAddressPC,
-						(int)1053);
+						1053);
 
 					System.Net.EndPoint locRmtEPHost = locIEPHost;
 
 					System.Net.IPEndPoint locIEP1 = new System.Net.IPEndPoint(
 						IPAddressPC,
-						(int)1054);
+						1054);
 
 					VPUInfo = ComputerName + "|pcinfo|" +
 						subnetmask + "|" +
@@ -155,7 +155,7 @@ namespace com.obrovan.dweb.interfacing
 					char[] chr = VPUInfo.ToCharArray();
 					buf[0] = (byte)(VPUInfo.Length);
 
-					for (int i = 0; i < (int)buf[0]; i++)
+					for (int i = 0; i < buf[0]; i++)
 					{
 						buf[i + 1] = (byte)(chr[i]);
 					}

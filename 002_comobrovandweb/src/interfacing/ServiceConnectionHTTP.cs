@@ -286,8 +286,8 @@ namespace com.obrovan.dweb.interfacing
             }
             else
             {
-                var doubleAuth = Convert.ToBase64String(Encoding.Default.GetBytes(string.Format("{0}:{1}", _userName, _password)));
-                httpWRequest.Headers["Authorization"] = "Basic " + doubleAuth;
+                var credentials = Convert.ToBase64String(Encoding.Default.GetBytes(string.Format("{0}:{1}", _userName, _password)));
+                httpWRequest.Headers["Authorization"] = "Basic " + credentials;
             }
 
             httpWRequest.Headers["VelosAPIVerion"] = "3.0";

@@ -53,14 +53,14 @@ namespace com.obrovan.dweb.Serializer.Io
                                 typeof(AbstractServerDataEvent).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract);
 
                 result = null;
-                foreach (var non in matches)
+                foreach (var eventType in matches)
                 {
-                    if (!ClassMap.ContainsKey(non.Name))
+                    if (!ClassMap.ContainsKey(eventType.Name))
                     {
-                        ClassMap.Add(non.Name, non);
-                        if (type == non.Name)
+                        ClassMap.Add(eventType.Name, eventType);
+                        if (type == eventType.Name)
                         {
-                            result = non;
+                            result = eventType;
                         }
                     }
                 }
