@@ -37,7 +37,7 @@ namespace com.obrovan.agri.discovery.upnp
                     Height = icon.Height,
                     Url = icon.Url,
                     Depth = icon.Depth
-                }; ;
+                };
             }
         }
 
