@@ -236,7 +236,7 @@ namespace com.obrovan.agri.services.feed
         {
             CLogger.Info(GetType(), "GetAdministrations " + animalID);
             var dataCurrentDays = GetFeedDataCurrentDay(animalID);
-            var dayTotals = GetFeedDayTotalsForNumberOfDays(8, animalID);
+            var dayTotals = GetFeedDayTotalsForNumberOfDays((int)Feed_History.MAX_HISTORY, animalID);
 
             return ConvertToAdministrations(dataCurrentDays, dayTotals);
         }
@@ -257,7 +257,7 @@ namespace com.obrovan.agri.services.feed
             CLogger.Info(GetType(), "GetAdministrationsOfFeedtype " + animalID + " " + feedTypeID);
 
             var dataCurrentDays = GetFeedDataCurrentDay(animalID, feedTypeID);
-            var dayTotals = GetFeedDayTotalsForNumberOfDays(8, animalID, feedTypeID);
+            var dayTotals = GetFeedDayTotalsForNumberOfDays((int)Feed_History.MAX_HISTORY, animalID, feedTypeID);
 
             return ConvertToAdministrations(dataCurrentDays, dayTotals);
         }
@@ -278,7 +278,7 @@ namespace com.obrovan.agri.services.feed
             CLogger.Info(GetType(), "getAdministrations ");
 
             var dataCurrentDays = GetFeedDataCurrentDay();
-            var dayTotals = GetFeedDayTotalsForNumberOfDays(8);
+            var dayTotals = GetFeedDayTotalsForNumberOfDays((int)Feed_History.MAX_HISTORY);
 
             return ConvertToAdministrations(dataCurrentDays, dayTotals);
         }
@@ -312,9 +312,9 @@ namespace com.obrovan.agri.services.feed
                     feedAdministration.LastAdministrationResetDateTime = lastDayTotals != null ? lastDayTotals.FeedDayStart : null;
                     feedAdministration.LastCalculationDateTime = dataCurrentDay.LastCalculationTime;
                     feedAdministration.LastFeedTransactionDateTime = dataCurrentDay.LastTransactionTime;
-                    var feedTotals = new int[8];
-                    var totalFeds = new int[8];
-                    for (int i = 0; i < 8; i++)
+                    var feedTotals = new int[(int)Feed_History.MAX_HISTORY];
+                    var totalFeds = new int[(int)Feed_History.MAX_HISTORY];
+                    for (int i = 0; i < (int)Feed_History.MAX_HISTORY; i++)
                     {
                         var totals = feedDayTotals.ElementAtOrDefault(i);
                         int feedTotal = 0;

@@ -8,17 +8,17 @@ namespace com.obrovan.agri.Rpc.Methods.FeedIntake
 	internal class RemoveFeedIntakeVisitsOfAnimal : BaseFeedIntakeRpcMethod
 	{
 		private readonly int _animalId;
-		private readonly DateTime _dataBefore;
+		private readonly DateTime _dateBefore;
 
-		public RemoveFeedIntakeVisitsOfAnimal(int animalId, DateTime dataBefore)
+		public RemoveFeedIntakeVisitsOfAnimal(int animalId, DateTime dateBefore)
 		{
 			_animalId = animalId;
-			_dataBefore = dataBefore;
+			_dateBefore = dateBefore;
 		}
 
 		protected override List<object> Arguments()
 		{
-			return new List<object> { _animalId, _dataBefore };
+			return new List<object> { _animalId, _dateBefore };
 		}
 	}
 }
