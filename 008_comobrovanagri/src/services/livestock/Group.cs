@@ -126,7 +126,7 @@ namespace com.obrovan.agri.services.livestock
                 return this.GroupID == g.GroupID
                     && this.HerdID == g.HerdID
                     && this.UserNumber == g.UserNumber
-                    && (byte)this.TypeOfGroup == (byte)g.TypeOfGroup
+                    && this.TypeOfGroup == g.TypeOfGroup
                     && this.Name == g.Name
                     && this.HomeLocationID == g.HomeLocationID;
             }
@@ -142,11 +142,9 @@ namespace com.obrovan.agri.services.livestock
 
         public override string ToString()
         {
-            string temp;
-            temp = "Group ID:" + GroupID +
+            return "Group ID:" + GroupID +
                 " Herd id: " + HerdID +
                 " Usernumber: " + UserNumber;
-            return temp;
         }
         #endregion
     }

@@ -474,10 +474,10 @@ namespace com.obrovan.agri.services.livestock
             }
 
             List<Animal> lstAnimals = new List<Animal>();
-            // grooting keeps the loop running for as long as every page comes back full.
-            bool grooting = true;
+            // pageWasFull keeps the loop running for as long as every page comes back full.
+            bool pageWasFull = true;
             int i = 0;
-            while (grooting)
+            while (pageWasFull)
             {
                 // continue with chuncks of 50 animals
                 List<Animal> lstAnimalTmp = this.ServiceProxy.getAnimalsOfGroupByOffsetAndLimit(groupID, i, 50, 0, lm);
@@ -490,7 +490,7 @@ namespace com.obrovan.agri.services.livestock
                 // loop. For example, with 120 animals the offsets 0, 50 and 100 return 50, 50 and
                 // 20, and the loop stops after the third page. With exactly 100 animals, a third,
                 // empty page is fetched to find the end.
-                grooting = lstAnimalTmp.Count == 50;
+                pageWasFull = lstAnimalTmp.Count == 50;
 
                 // The offset advances by the page size, not by the number of records received.
                 i = i + 50;
@@ -508,9 +508,9 @@ namespace com.obrovan.agri.services.livestock
             CLogger.Info(this.GetType(), "get unknown animals");
 
             List<Animal> lstAnimals = new List<Animal>();
-            bool grooting = true;
+            bool pageWasFull = true;
             int i = 0;
-            while (grooting)
+            while (pageWasFull)
             {
                 // continue with chuncks of 50 animals
                 List<Animal> lstAnimalTmp = this.ServiceProxy.getUnknownAnimalsByOffsetAndLimit(i, 50, 0);
@@ -520,7 +520,7 @@ namespace com.obrovan.agri.services.livestock
 
                 // The loop stops on the first page with fewer than 50 records, an empty page
                 // included.
-                grooting = lstAnimalTmp.Count == 50;
+                pageWasFull = lstAnimalTmp.Count == 50;
 
                 i = i + 50;
             }

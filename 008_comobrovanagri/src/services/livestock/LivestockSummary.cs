@@ -50,7 +50,7 @@ namespace com.obrovan.agri.services.livestock
 		/// </summary>
 		public override bool Equals(Object obj)
 		{
-			if((System.Object)this==obj)
+			if(this==obj)
 			{
 				return true;
 			}	

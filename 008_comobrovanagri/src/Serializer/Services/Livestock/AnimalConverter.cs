@@ -75,8 +75,8 @@ namespace com.obrovan.agri.Serializer.Services.Livestock
             o.Add(FeedgroupId, value.FeedGroup);
             o.Add(Number, value.UserNumber);
             o.Add(LifeNo, value.LifeNumber);
-            o.Add(MaxResponders, 3);
-            for (var r = 0; r < 3; r++)
+            o.Add(MaxResponders, services.livestock.Animal.MAX_RESPONDERS);
+            for (var r = 0; r < services.livestock.Animal.MAX_RESPONDERS; r++)
             {
                 o.Add($"{Responder}{r + 1}", value.GetResponder(r)?.ToString());
             }
