@@ -11,7 +11,7 @@ namespace com.obrovan.agri.services.attention
         private const int DEFAULT_EXPIRE_TIME = 24;
         protected Int32 m_ID;
 
-        protected Int32 m_attentionID;
+        protected Int32 m_animalID;
 
         protected Int32 m_type;
 
@@ -58,18 +58,18 @@ namespace com.obrovan.agri.services.attention
         {
         }
 
-        public AttentionImpl(int id, int type, DateTime timestamp, int expireTime, bool check)
+        public AttentionImpl(int animalId, int type, DateTime timestamp, int expireTime, bool check)
         {
-            m_attentionID = id;
+            m_animalID = animalId;
             m_type = type;
             Timestamp = timestamp;
             ExpireTime(expireTime);
             m_checked = check;
         }
 
-        public AttentionImpl(int id, int type, DateTime timestamp, DateTime expireTimestamp, bool check)
+        public AttentionImpl(int animalId, int type, DateTime timestamp, DateTime expireTimestamp, bool check)
         {
-            m_attentionID = id;
+            m_animalID = animalId;
             m_type = type;
             Timestamp = timestamp;
             ExpireTimestamp = expireTimestamp;
@@ -84,8 +84,8 @@ namespace com.obrovan.agri.services.attention
 
         public Int32 AnimalID
         {
-            get { return m_attentionID; }
-            set { this.m_attentionID = value; }
+            get { return m_animalID; }
+            set { this.m_animalID = value; }
         }
 
         public Int32 AttentionType
@@ -120,8 +120,7 @@ namespace com.obrovan.agri.services.attention
             }
             else
             {
-                DateTime tempDate = m_timestamp.Value + new TimeSpan(0, expireTime, 0, 0);
-                ExpireTimestamp = tempDate;
+                ExpireTimestamp = m_timestamp.Value + new TimeSpan(0, expireTime, 0, 0);
             }
         }
 
@@ -131,7 +130,7 @@ namespace com.obrovan.agri.services.attention
             int resultReflectHashCode = 0;
             resultReflectHashCode = prime*resultReflectHashCode + (m_checked ? 1231 : 1237);
             resultReflectHashCode = prime*resultReflectHashCode + ((m_expireTimestamp == null) ? 0 : m_expireTimestamp.GetHashCode());
-            resultReflectHashCode = prime*resultReflectHashCode + m_attentionID;
+            resultReflectHashCode = prime*resultReflectHashCode + m_animalID;
             resultReflectHashCode = prime*resultReflectHashCode + ((m_timestamp == null) ? 0 : m_timestamp.GetHashCode());
             resultReflectHashCode = prime*resultReflectHashCode + m_type;
             return resultReflectHashCode;
@@ -139,7 +138,7 @@ namespace com.obrovan.agri.services.attention
 
         public override bool Equals(object obj)
         {
-            if ((object)this == obj)
+            if (this == obj)
             {
                 return true;
             }
@@ -163,7 +162,7 @@ namespace com.obrovan.agri.services.attention
             {
                 return false;
             }
-            if (m_attentionID != other.m_attentionID)
+            if (m_animalID != other.m_animalID)
             {
                 return false;
             }

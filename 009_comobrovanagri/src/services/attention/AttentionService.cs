@@ -32,7 +32,7 @@ namespace com.obrovan.agri.services.attention
         [Obsolete("This method is obsolete, please use GetAttentions(int, AttentionTypes, AttentionState, DateTime?). This method calls the other method with (" + nameof(LivestockSpecialId) + ".DEFAULTID, (" + nameof(AttentionTypes) + ")type, " + nameof(AttentionState) + "." + nameof(AttentionState.NOT_CHECKED) + " if notChecked, else " + nameof(AttentionState) + "." + nameof(AttentionState.CHECKED) + ", null)")]
         public List<AttentionImpl> GetAttentions(int type, bool notChecked)
         {
-            return GetAttentions(0, (AttentionTypes)type, notChecked ? AttentionState.NOT_CHECKED : AttentionState.CHECKED, null);
+            return GetAttentions((int)LivestockSpecialId.DEFAULTID, (AttentionTypes)type, notChecked ? AttentionState.NOT_CHECKED : AttentionState.CHECKED, null);
         }
 
         public List<AttentionImpl> GetAttentions(int livestockID, AttentionTypes attentionType, AttentionState attentionState, DateTime? reference)
