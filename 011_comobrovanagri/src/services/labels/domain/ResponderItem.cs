@@ -139,11 +139,11 @@ namespace com.obrovan.agri.services.labels.domain
 			if (Responder == null)
 				return 0;
 
-			long endDateL = long.Parse(other.Responder.ToString());
-			long startDateL = long.Parse(Responder.ToString()) - endDateL;
-			if (startDateL == 0)
+			long otherResponderNumber = long.Parse(other.Responder.ToString());
+			long difference = long.Parse(Responder.ToString()) - otherResponderNumber;
+			if (difference == 0)
 				return 0;
-			else if (startDateL <= 0)
+			else if (difference <= 0)
 				return -1;
 			else
 				return 1;

@@ -3,10 +3,10 @@ namespace com.obrovan.agri.services.labels.domain
     /**
 	 * Contains constants representing the set bits of a SmartTag capabilities word.
 	 */
-    public class SmartTagCabapilities
+    public class SmartTagCapabilities
     {
         /** private constructor to prevent anyone making an object of this class. */
-        private SmartTagCabapilities(){}
+        private SmartTagCapabilities(){}
 
         // SmartTag Base Functionality
         public static readonly int CAP_BASE_STATS_LOG = 1 << 0;
