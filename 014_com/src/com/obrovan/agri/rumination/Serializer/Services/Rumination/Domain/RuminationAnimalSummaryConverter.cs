@@ -42,8 +42,8 @@ namespace com.obrovan.agri.rumination.Serializer.Services.Rumination.Domain
             {
                 AnimalId = data[AnimalId].ToObject<Int32>()
             };
-            DateTime? localizedSummaryDate = data[SummaryDate].ToObject<DateTime?>(); // convert UTC to local computer time
-            summary.SummaryDate = localizedSummaryDate == null ? (DateTime?)null : localizedSummaryDate.Value.ToLocalTime();
+            DateTime? summaryDateUtc = data[SummaryDate].ToObject<DateTime?>(); // convert UTC to local computer time
+            summary.SummaryDate = summaryDateUtc == null ? (DateTime?)null : summaryDateUtc.Value.ToLocalTime();
             summary.Attention = data[Attention].ToObject<short>();
             summary.Percentage = (data[Seconds].ToObject<Int32>() == 0) ? 0 : Convert.ToInt32(data[Total].ToObject<float>() / data[Seconds].ToObject<float>() * 100d); // Use total and seconds 
             return summary;
