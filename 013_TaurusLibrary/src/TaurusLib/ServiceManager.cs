@@ -163,7 +163,7 @@ namespace TaurusLib
 				if (_feedPlanService == null)
 					_feedPlanService = DWebChannel == null
 						? new FeedPlanService()
-						: new FeedPlanService(DWebChannel); ;
+						: new FeedPlanService(DWebChannel);
 				return _feedPlanService;
 			}
 		}

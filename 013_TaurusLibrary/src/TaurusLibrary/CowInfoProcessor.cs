@@ -627,13 +627,13 @@ namespace TaurusLibrary
                 return;
             }
 
-            CalvingEvent lastCalvingEvent = _serviceManager.CalendarService.GetLastEventOfType<CalvingEvent>(cow.AnimalID, true) as CalvingEvent;
+            CalvingEvent lastCalvingEvent = _serviceManager.CalendarService.GetLastEventOfType<CalvingEvent>(cow.AnimalID, true);
             while (lastCalvingEvent != null && lastCalvingEvent.CycleNumber != null)
             {
                 if (lastCalvingEvent.CycleNumber.Value > info.Lactation.Value)
                 {
                     _serviceManager.CalendarService.RemoveCalendarEvent(lastCalvingEvent.Id);
-                    lastCalvingEvent = _serviceManager.CalendarService.GetLastEventOfType<CalvingEvent>(cow.AnimalID, true) as CalvingEvent;
+                    lastCalvingEvent = _serviceManager.CalendarService.GetLastEventOfType<CalvingEvent>(cow.AnimalID, true);
                 }
                 else if (lastCalvingEvent.Timestamp != null 
                     && lastCalvingEvent.CycleNumber.Value == info.Lactation 
@@ -714,8 +714,8 @@ namespace TaurusLibrary
                     break;
                 }
 
-                DateTime timestampWithoutTime = lastEvent.Timestamp.Value;
-                if (timestampWithoutTime.Date <= afterDate.Date)
+                DateTime timestamp = lastEvent.Timestamp.Value;
+                if (timestamp.Date <= afterDate.Date)
                 {
                     break;
                 }

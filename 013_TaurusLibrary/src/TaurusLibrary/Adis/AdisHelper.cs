@@ -45,7 +45,7 @@ namespace TaurusLibrary.Adis
         /// </summary>
         public static AdisDefinition CreateHeaderDefinition()
         {
-            AdisDefinition def = new AdisDefinition(201861, LineStatus.Header);
+            AdisDefinition def = new AdisDefinition((int)DdiConstant.HeaderDefinition, LineStatus.Header);
             def.AddDdi(DdiConstant.DataDict, 8);
             def.AddDdi(DdiConstant.FileDate, 8);
             def.AddDdi(DdiConstant.FileTime, 6);
@@ -71,7 +71,7 @@ namespace TaurusLibrary.Adis
         /// </summary>
         public static AdisDefinition CreateSynchronizeDefinition()
         {
-            AdisDefinition def = new AdisDefinition(201862, LineStatus.Normal);
+            AdisDefinition def = new AdisDefinition((int)DdiConstant.SyncDefinition, LineStatus.Normal);
             def.AddDdi(DdiConstant.SyncCode, 1);
             def.AddDdi(DdiConstant.CowNumber, 6);
             def.AddDdi(DdiConstant.ResponderNumber, 15);
@@ -86,7 +86,7 @@ namespace TaurusLibrary.Adis
         /// </summary>
         public static AdisDefinition CreateCowDefinition()
         {
-            AdisDefinition def = new AdisDefinition(201863, LineStatus.Normal);
+            AdisDefinition def = new AdisDefinition((int)DdiConstant.CowDefinition, LineStatus.Normal);
             def.AddDdi(DdiConstant.CowNumber, 6);
             def.AddDdi(DdiConstant.ResponderNumber, 15);
             def.AddDdi(DdiConstant.Responder2Option, 15);
@@ -110,7 +110,7 @@ namespace TaurusLibrary.Adis
         /// </summary>
         public static AdisDefinition CreateFeedingDefinition()
         {
-            AdisDefinition def = new AdisDefinition(201865, LineStatus.Normal);
+            AdisDefinition def = new AdisDefinition((int)DdiConstant.FeedingDefinition, LineStatus.Normal);
             def.AddDdi(DdiConstant.CowNumber, 6);
             def.AddDdi(DdiConstant.FeedTypeNumber, 1);
             def.AddDdi(DdiConstant.FeedTotal, 6, 3);
@@ -125,7 +125,7 @@ namespace TaurusLibrary.Adis
         /// </summary>
         public static AdisDefinition CreateMilkingDefinition()
         {
-            AdisDefinition def = new AdisDefinition(201866, LineStatus.Normal);
+            AdisDefinition def = new AdisDefinition((int)DdiConstant.MilkingDefinition, LineStatus.Normal);
             def.AddDdi(DdiConstant.CowNumber, 6);
             def.AddDdi(DdiConstant.MilkYieldDate, 8);
             def.AddDdi(DdiConstant.MilkYieldTime, 6);

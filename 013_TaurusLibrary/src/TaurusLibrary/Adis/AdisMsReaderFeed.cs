@@ -59,15 +59,13 @@ namespace TaurusLibrary.Adis
                     return;
                 }
 
-                var number = Number;
-                if (number < 0 || number > 999999)
+                if (Number < 0 || Number > 999999)
                 {
                     Logger.Warn("Feed information; invalid animal number {0}", Number);
                     IsValid = false;
                 }
 
-                var total = Total;
-                if (total < 0.0 || total > 30.0)
+                if (Total < 0.0 || Total > 30.0)
                 {
                     Logger.Warn("Feed information; invalid feed amount {0}", Total);
                     IsValid = false;

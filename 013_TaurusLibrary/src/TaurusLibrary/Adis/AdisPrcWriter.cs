@@ -64,8 +64,7 @@ namespace TaurusLibrary.Adis
         private void AddRequestCowInformation()
         {
             // Cow definition 
-            const int defID = 201863;
-            AdisRequest adisRequest = new AdisRequest(defID);
+            AdisRequest adisRequest = new AdisRequest((int)DdiConstant.CowDefinition);
             AdisHelper.AddDdi(adisRequest, DdiConstant.CowNumber, 6);
             AdisHelper.AddDdi(adisRequest, DdiConstant.ResponderNumber, 15);
             AdisHelper.AddDdi(adisRequest, DdiConstant.GroupNumber, 4);
@@ -89,8 +88,7 @@ namespace TaurusLibrary.Adis
         private void AddRequestFeedInformation()
         {
             // Feed definition 
-            const int defID = 201865;
-            AdisRequest adisRequest = new AdisRequest(defID);
+            AdisRequest adisRequest = new AdisRequest((int)DdiConstant.FeedingDefinition);
             AdisHelper.AddDdi(adisRequest, DdiConstant.CowNumber, 6);
             AdisHelper.AddDdi(adisRequest, DdiConstant.FeedTypeNumber, 1);
             AdisHelper.AddDdi(adisRequest, DdiConstant.FeedTotal, 6, 3);
@@ -107,8 +105,7 @@ namespace TaurusLibrary.Adis
         private void AddRequestMilkInformation()
         {
             // Milking definition 
-            const int defID = 201866;
-            AdisRequest adisRequest = new AdisRequest(defID);
+            AdisRequest adisRequest = new AdisRequest((int)DdiConstant.MilkingDefinition);
             AdisHelper.AddDdi(adisRequest, DdiConstant.CowNumber, 6);
             AdisHelper.AddDdi(adisRequest, DdiConstant.MilkYieldDate, 8);
             AdisHelper.AddDdi(adisRequest, DdiConstant.MilkYieldTime, 6);
@@ -127,8 +124,7 @@ namespace TaurusLibrary.Adis
         private void AddRequestWeightInformation()
         {
             // Weight definition 
-            const int defID = 201867;
-            AdisRequest adisRequest = new AdisRequest(defID);
+            AdisRequest adisRequest = new AdisRequest((int)DdiConstant.WeightDefinition);
             AdisHelper.AddDdi(adisRequest, DdiConstant.CowNumber, 6);
             AdisHelper.AddDdi(adisRequest, DdiConstant.WeightDate, 8);
             AdisHelper.AddDdi(adisRequest, DdiConstant.WeightTime, 6);

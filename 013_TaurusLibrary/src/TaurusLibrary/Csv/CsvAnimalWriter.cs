@@ -53,24 +53,24 @@ namespace TaurusLibrary.Csv
 			var pregCheckDate = default(DateTime?);
 			var pregnancyCheckResult = PregnancyCheckResult.UNKNOWN;
 
-			foreach (var cyclus in ServiceManager.CalendarService.GetCalendarEvents(cow.AnimalID, true))
+			foreach (var calendarEvent in ServiceManager.CalendarService.GetCalendarEvents(cow.AnimalID, true))
 			{
-				switch (cyclus)
+				switch (calendarEvent)
 				{
 					case CalvingEvent _:
-						calvingDate = cyclus.Timestamp;
+						calvingDate = calendarEvent.Timestamp;
 						break;
 
 					case InseminationEvent _:
-						insemDate = cyclus.Timestamp;
+						insemDate = calendarEvent.Timestamp;
 						break;
 
 					case DryoffEvent _:
-						dryDate = cyclus.Timestamp;
+						dryDate = calendarEvent.Timestamp;
 						break;
 
 					case HeatEvent _:
-						heatDate = cyclus.Timestamp;
+						heatDate = calendarEvent.Timestamp;
 						break;
 
 					case PregnancyCheckEvent preg:
@@ -79,7 +79,7 @@ namespace TaurusLibrary.Csv
 						break;
 
 					case KeepOpenEvent _:
-						keepOpenDate = cyclus.Timestamp;
+						keepOpenDate = calendarEvent.Timestamp;
 						break;
 				}
 			}
@@ -150,8 +150,7 @@ namespace TaurusLibrary.Csv
 			{
 				return;
 			}
-			var hash= HashDate(date.Value);
-			writer.Write(hash);
+			writer.Write(HashDate(date.Value));
 		}
 
 		private readonly bool _writeHeader;

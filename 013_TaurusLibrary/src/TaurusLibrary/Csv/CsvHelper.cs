@@ -30,8 +30,7 @@ namespace TaurusLibrary.Csv
                 return null;
             try
             {
-                Responder responder = new Responder(s);
-                return responder;
+                return new Responder(s);
             }
             catch (Exception ex)
             {

@@ -73,13 +73,13 @@ namespace TaurusLibrary.Csv
             float temp = _fahrenheit ? CelsiusToFahrenheit(milking.Temperature) : milking.Temperature;
             writer.Write(temp.ToString("F1", CultureInfo.InvariantCulture));
             writer.Write(",");
-            float avg_speed = _pounds ? GramToPounds(milking.MaxMilkSpeed * 10) : milking.MaxMilkSpeed / 100.0f;
-            writer.Write(avg_speed.ToString("F2", CultureInfo.InvariantCulture));
+            float maxSpeed = _pounds ? GramToPounds(milking.MaxMilkSpeed * 10) : milking.MaxMilkSpeed / 100.0f;
+            writer.Write(maxSpeed.ToString("F2", CultureInfo.InvariantCulture));
             writer.Write(",");
             if (milking.MilkTime > 0)
             {
-                float max_speed = yield / (milking.MilkTime / 60.0f);
-                writer.Write(max_speed.ToString("F2", CultureInfo.InvariantCulture));
+                float avgSpeed = yield / (milking.MilkTime / 60.0f);
+                writer.Write(avgSpeed.ToString("F2", CultureInfo.InvariantCulture));
             }
             writer.Write(",");
             writer.Write(milking.MilkPlace);

@@ -29,10 +29,10 @@ namespace TaurusLibrary.IxleRa
                 }
 
                 var lastWrite = File.GetLastWriteTime(filepath);
-                var timeStamp = DateTime.Now - lastWrite;
+                var age = DateTime.Now - lastWrite;
 
                 // File is of more than 3 days old
-                if (timeStamp.Days > 3)
+                if (age.Days > 3)
                 {
                     CurrentState.SetState(State.OldImportFile);
                     Logger.Error("Old import file {0}", filepath);
