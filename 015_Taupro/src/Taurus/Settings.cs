@@ -5,31 +5,31 @@ namespace Taurus
 {
     internal class Settings : IDisposable
     {
-        private RegistryKey _softwareRegisteryKey;
-        private RegistryKey _obrovanRegisteryKey;
-        private RegistryKey _taurusRegisteryKey;
+        private RegistryKey _softwareRegistryKey;
+        private RegistryKey _obrovanRegistryKey;
+        private RegistryKey _taurusRegistryKey;
 
-        private RegistryKey SoftwareRegistryKey => _softwareRegisteryKey ?? (_softwareRegisteryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE", true));
+        private RegistryKey SoftwareRegistryKey => _softwareRegistryKey ?? (_softwareRegistryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE", true));
 
         private RegistryKey ObrovanRegistryKey
         {
             get
             {
-                if (_obrovanRegisteryKey == null)
+                if (_obrovanRegistryKey == null)
                 {
-                    _obrovanRegisteryKey = SoftwareRegistryKey.OpenSubKey("Obrovan", true) ?? SoftwareRegistryKey.CreateSubKey("Obrovan");
+                    _obrovanRegistryKey = SoftwareRegistryKey.OpenSubKey("Obrovan", true) ?? SoftwareRegistryKey.CreateSubKey("Obrovan");
                 }
-                return _obrovanRegisteryKey;
+                return _obrovanRegistryKey;
             }
         }
 
-        private RegistryKey TaurusRegisteryKey
+        private RegistryKey TaurusRegistryKey
         {
             get
             {
-                if (_taurusRegisteryKey == null)
+                if (_taurusRegistryKey == null)
                 {
-                    _taurusRegisteryKey = ObrovanRegistryKey.OpenSubKey("Taurus", true) ?? ObrovanRegistryKey.CreateSubKey("Taurus");
+                    _taurusRegistryKey = ObrovanRegistryKey.OpenSubKey("Taurus", true) ?? ObrovanRegistryKey.CreateSubKey("Taurus");
 
                     var needsToDelete = false;
                     // Backup for previous version, move values to HKEY_CURRENT_USER/SOFTWARE/Obrovan/Taurus.  
@@ -42,15 +42,15 @@ namespace Taurus
                             var url = oldTaurusReg.GetValue("url");
                             if (username != null)
                             {
-                                _taurusRegisteryKey.SetValue("username", (String) username);
+                                _taurusRegistryKey.SetValue("username", (String) username);
                             }
                             if (password != null)
                             {
-                                _taurusRegisteryKey.SetValue("password", (String) password);
+                                _taurusRegistryKey.SetValue("password", (String) password);
                             }
                             if (url != null)
                             {
-                                _taurusRegisteryKey.SetValue("url", (String) url);
+                                _taurusRegistryKey.SetValue("url", (String) url);
                             }
                             needsToDelete = true;
                         }
@@ -60,7 +60,7 @@ namespace Taurus
                         Registry.CurrentUser.DeleteSubKey("Taurus", false);
                     }
                 }
-                return _taurusRegisteryKey;
+                return _taurusRegistryKey;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Taurus
         {
             get
             {
-                var userName = (String) TaurusRegisteryKey.GetValue("username");
+                var userName = (String) TaurusRegistryKey.GetValue("username");
                 if (userName == null)
                 {
                     // default value
@@ -79,7 +79,7 @@ namespace Taurus
 
             set
             {
-                TaurusRegisteryKey.SetValue("username", value);
+                TaurusRegistryKey.SetValue("username", value);
             }
 
         }
@@ -88,7 +88,7 @@ namespace Taurus
         {
             get
             {
-                var password = (String)TaurusRegisteryKey.GetValue("password");
+                var password = (String)TaurusRegistryKey.GetValue("password");
                 if (password == null)
                 {
                     // default value
@@ -99,7 +99,7 @@ namespace Taurus
 
             set
             {
-                TaurusRegisteryKey.SetValue("password", value);
+                TaurusRegistryKey.SetValue("password", value);
             }
 
         }
@@ -108,7 +108,7 @@ namespace Taurus
         {
             get
             {
-                var url = (String)TaurusRegisteryKey.GetValue("url");
+                var url = (String)TaurusRegistryKey.GetValue("url");
                 if (url == null)
                 {
                     return new Uri("http://10.10.10.10");
@@ -118,7 +118,7 @@ namespace Taurus
 
             set
             {
-                TaurusRegisteryKey.SetValue("url", value.ToString());
+                TaurusRegistryKey.SetValue("url", value.ToString());
             }
 
         }
@@ -126,7 +126,7 @@ namespace Taurus
         public string UdnVpu
         {
             get {
-                var udn = (String)TaurusRegisteryKey.GetValue("udn");
+                var udn = (String)TaurusRegistryKey.GetValue("udn");
                 if (udn == null)
 				{
 					return String.Empty;
@@ -134,7 +134,7 @@ namespace Taurus
                 return udn;
             }
 
-	        set { TaurusRegisteryKey.SetValue("udn", value); }
+	        set { TaurusRegistryKey.SetValue("udn", value); }
 
 		}
 
@@ -142,7 +142,7 @@ namespace Taurus
 		{
 			get
 			{
-				var useDiscovery = (String)TaurusRegisteryKey.GetValue("useDiscovery");
+				var useDiscovery = (String)TaurusRegistryKey.GetValue("useDiscovery");
 				if (useDiscovery == null)
 				{
 					return false;
@@ -155,7 +155,7 @@ namespace Taurus
 				return ret;
 			}
 
-			set { TaurusRegisteryKey.SetValue("useDiscovery", value.ToString()); }
+			set { TaurusRegistryKey.SetValue("useDiscovery", value.ToString()); }
 
 		}
 
@@ -163,7 +163,7 @@ namespace Taurus
 		{
 			get
 			{
-				var name = (String)TaurusRegisteryKey.GetValue("friendlyNameUPnP");
+				var name = (String)TaurusRegistryKey.GetValue("friendlyNameUPnP");
 				if (name == null)
 				{
 					return string.Empty;
@@ -171,28 +171,28 @@ namespace Taurus
 				return name;
 			}
 
-			set { TaurusRegisteryKey.SetValue("friendlyNameUPnP", value); }
+			set { TaurusRegistryKey.SetValue("friendlyNameUPnP", value); }
 
 		}
 
 		void IDisposable.Dispose()
         {
-            if (_taurusRegisteryKey != null)
+            if (_taurusRegistryKey != null)
             {
-                _taurusRegisteryKey.Close();
-                _taurusRegisteryKey = null;
+                _taurusRegistryKey.Close();
+                _taurusRegistryKey = null;
             }
 
-            if (_obrovanRegisteryKey != null)
+            if (_obrovanRegistryKey != null)
             {
-                _obrovanRegisteryKey.Close();
-                _obrovanRegisteryKey = null;
+                _obrovanRegistryKey.Close();
+                _obrovanRegistryKey = null;
             }
 
-            if (_softwareRegisteryKey != null)
+            if (_softwareRegistryKey != null)
             {
-                _softwareRegisteryKey.Close();
-                _softwareRegisteryKey = null;
+                _softwareRegistryKey.Close();
+                _softwareRegistryKey = null;
             }
         }
     }

@@ -20,9 +20,9 @@ namespace com.obrovan.agri.discovery.upnp
             if (e.Index >= 0)
             {
                 VelosDeviceItem item = this.Items[e.Index] as VelosDeviceItem;
-                System.Drawing.SizeF rect = e.Graphics.MeasureString(item.FriendlyName, e.Font);
+                System.Drawing.SizeF textSize = e.Graphics.MeasureString(item.FriendlyName, e.Font);
                 e.Graphics.DrawString(item.FriendlyName, e.Font, System.Drawing.Brushes.Black, e.Bounds.Left, e.Bounds.Top + 2);
-                item.DrawState(e, rect.Width);
+                item.DrawState(e, textSize.Width);
             }
             base.OnDrawItem(e);
         }
