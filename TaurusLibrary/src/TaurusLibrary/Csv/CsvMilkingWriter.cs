@@ -70,8 +70,8 @@ namespace TaurusLibrary.Csv
             float yield = _pounds ? GramToPounds(milking.MilkYield) : milking.MilkYield / 1000.0f;
             writer.Write(yield.ToString("F1", CultureInfo.InvariantCulture));
             writer.Write(",");
-            float temp = _fahrenheit ? CelsiusToFahrenheit(milking.Temperature) : milking.Temperature;
-            writer.Write(temp.ToString("F1", CultureInfo.InvariantCulture));
+            float temperature = _fahrenheit ? CelsiusToFahrenheit(milking.Temperature) : milking.Temperature;
+            writer.Write(temperature.ToString("F1", CultureInfo.InvariantCulture));
             writer.Write(",");
             float maxSpeed = _pounds ? GramToPounds(milking.MaxMilkSpeed * 10) : milking.MaxMilkSpeed / 100.0f;
             writer.Write(maxSpeed.ToString("F2", CultureInfo.InvariantCulture));
